@@ -1,0 +1,36 @@
+using UnityEngine;
+
+namespace Game.Wedding
+{
+    /// <summary>
+    /// Opens the wedding panel, creating it once from Resources under "UI Root", and places the
+    /// dressed characters on it.
+    /// </summary>
+    public class WeddingController : Singleton<WeddingController>
+    {
+        public WeddingPanel mWeddingPanel;
+
+        public void ShowPanel(GameObject girl, GameObject boy)
+        {
+            Singleton<GameController>.Instance.mCurrentPanelType = PanelType.Wedding;
+            if (mWeddingPanel == null)
+            {
+                // The panel is reused while mWeddingPanel is set; the panel clears this field when
+                // it destroys itself.
+                GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Wedding/WeddingPanel")) as GameObject;
+                go.transform.parent = GameObject.Find("UI Root").transform;
+                go.transform.localPosition = Vector3.zero;
+                go.transform.localEulerAngles = Vector3.zero;
+                go.transform.localScale = Vector3.one;
+                mWeddingPanel = go.GetComponent<WeddingPanel>();
+            }
+            mWeddingPanel.Show();
+            // A null character is skipped here, so the panel's own "Start" placeholder branch is
+            // never reached from this call.
+            if (girl != null)
+                mWeddingPanel.Transformers_Girl(girl);
+            if (boy != null)
+                mWeddingPanel.Transformers_Boy(boy);
+        }
+    }
+}
