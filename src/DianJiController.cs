@@ -18,6 +18,8 @@ public class DianJiController : Singleton<DianJiController>
     /// <param name="pos">特效的坐标</param>
     public void GetDianJiGO(Vector3 pos)
     {
+        // Every game button calls this first, so this is where any button click is posted.
+        SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.ClickButtonEvent, null);
         if (mDianJiPool.Count > 0)
         {
             // Takes the first parked effect; the objects stay active and are reused in the order

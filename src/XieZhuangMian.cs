@@ -28,7 +28,7 @@ public class XieZhuangMian : GamePropsDrag
 				// Collected masks are the ones OpenEyes stops painting. The list is cleared there,
 				// so a close without an open keeps adding duplicates.
 				list.Add(typeList[i]);
-				HairdressingController.Instance.mHairdressingPanel.mMaskTextureController.SetMaskTextrueHide(typeList[i], canface: true);
+				HairdressingController.Instance.mHairdressingPanel.mMaskTextureController.SetMaskTextrueHide(typeList[i], isTrue: true);
 				HairdressingController.Instance.mHairdressingPanel.mMaskTextureController.GetChangeTexturePixel(typeList[i]).IsOperation(true);
 			}
 		}

@@ -14,7 +14,7 @@ namespace Game.ChangesClothes
         {
             // The panel type is set before the panel shows, so code reading it during Show sees
             // the new mode.
-            GameController.Instance.mCurrentPanelType = isGirl ? PanelType.ChangesClothesGirl : PanelType.ChangesClothesBody;
+            GameController.Instance.mCurrentPanelType = isGirl ? PanelType.ChangesClothes_Gril : PanelType.ChangesClothes_Boy;
             if (mChangesClothesPanel == null)
             {
                 GameObject go = UnityEngine.Object.Instantiate<GameObject>(Resources.Load<GameObject>("ChangesClothes/ChangesClothesPanel"));

@@ -427,7 +427,7 @@ namespace Game.ChangesClothes
                 {                         
                     // With either ad switch off, the item is unlocked in the model for the rest of
                     // the session.
-                    if ( !GiftBagController.Instance.GetGameAdBool(isGirl ? eGameLogicEventType.WomenPlayAd : eGameLogicEventType.MenPlayAd) ||
+                    if ( !GiftBagController.Instance.GetGameAdBool(isGirl ? eGameLogicEventType.PlayGrilCostumeAd : eGameLogicEventType.PlayBoyCostumeAd) ||
                         
 
                         !GiftBagController.Instance.GetGameAdBool(eGameLogicEventType.PlayGameAd))

@@ -280,7 +280,7 @@ namespace Game.Hairdressing
         void SetTypeStatus(ToolType type)
         {
             CloseEyes(false);
-            mMaskTextureController.CurrentType = MaskTextureType.NULL;
+            mMaskTextureController.CurrentType = MaskTextureType.None;
             // Hair stays down for shampoo and towel/dryer only; any other tool ties it up, leaving
             // the face clear.
             mCharacter.GetComponentInChildren<DryController>().ShuFa(type != ToolType.ShampooOrShowerHead&& type != ToolType.TowelOrHairDryer);
@@ -288,7 +288,7 @@ namespace Game.Hairdressing
             if (type != ToolType.ShampooOrShowerHead)
             {
                 mCharacter.GetComponentInChildren<DryController>().HideAllBubble();
-                mCharacter.GetComponentInChildren<DryController>().SetDrySturt(TextureType.Wet);
+                mCharacter.GetComponentInChildren<DryController>().SetDrySturt((int)TextureType.Wet);
             }
             // Face bubbles stay only while the face-wash tool is active; the ZangLiang overlay is
             // also kept for the two hair tools.
@@ -686,7 +686,7 @@ namespace Game.Hairdressing
         /// <param name="type"></param>
         void SetTypeStatus_M(ToolType_M type)
         {
-            mMaskTextureController.CurrentType = MaskTextureType.NULL;
+            mMaskTextureController.CurrentType = MaskTextureType.None;
             YanXianKuang.SetActive(false);
             YanYingKuang.SetActive(false);
             SaiHongKuang.SetActive(false);

@@ -57,7 +57,7 @@ namespace Game.Hairdressing
 
         private void Drag()
         {
-            if (Singleton<HairdressingController>.Instance.mHairdressingPanel.mItemType == ToolType.ShowerHead)
+            if (Singleton<HairdressingController>.Instance.mHairdressingPanel.mItemType == ToolType.ShampooOrShowerHead)
             {
                 // Clear the bubbles first; water only runs after they are gone and the bubble flag
                 // is still set.

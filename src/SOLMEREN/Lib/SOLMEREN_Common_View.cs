@@ -111,11 +111,10 @@ namespace SOLMEREN.Lib
                     {
                         Debug.LogError(w.error);
 
-                        // LoadImage is an iterator, so calling it here only creates the
-                        // enumerator; the retry runs only if something starts it as a coroutine.
+                        // The retry runs a second later as a new coroutine on DelayedTask's object.
                         DelayedTask.Instance.AddDelayedTask(() =>
                         {
-                            LoadImage(url, target, isForceLoad);
+                            DelayedTask.Instance.StartCoroutine(LoadImage(url, target, isForceLoad));
                         }, 1);
 
                         // The counter goes up after the retry is scheduled, so the limit of three

@@ -19,10 +19,15 @@ namespace SOLMEREN.Common.View
         private FuncLoadFinish funcLoadFinish;
         WWW ResLoader;
         /// <summary>
-        /// This method body is empty, so it never sets the fields that the download relies on.
+        /// Makes a loader object for this download; its Start begins it.
         /// </summary>
         public static void Show(string url, int version, FuncLoading funcLoading, FuncLoadFinish funcLoadFinish)
         {
+            ABLoader loader = new GameObject("ABLoader").AddComponent<ABLoader>();
+            loader.url = url;
+            loader.version = version;
+            loader.funcLoading = funcLoading;
+            loader.funcLoadFinish = funcLoadFinish;
         }
 
         void Start()

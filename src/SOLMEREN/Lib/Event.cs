@@ -1,0 +1,4 @@
+// Imported by FeedItem.cs; it holds no type the game uses.
+namespace SOLMEREN.Lib.Event
+{
+}

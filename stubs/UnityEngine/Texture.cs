@@ -1,0 +1,129 @@
+// Stand-in for the Unity engine (a host, not rebuilt): textures with real pixels (PNG/JPG through StbImageSharp and
+// StbImageWriteSharp) and Sprite. The renderer is not rebuilt: ReadPixels reads a blank black screen.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, ETC_RGB4 = 34 }
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp, Mirror }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode;
+        public int anisoLevel = 1;
+    }
+
+    public class Texture2D : Texture
+    {
+        Color[] pixels;
+        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { Init(width, height); format = textureFormat; }
+        void Init(int w, int h) { base.width = Math.Max(w, 0); base.height = Math.Max(h, 0); pixels = new Color[base.width * base.height]; }
+        public override int width { get => base.width; set => throw new NotSupportedException("Texture width is read-only; use Resize"); }
+        public override int height { get => base.height; set => throw new NotSupportedException("Texture height is read-only; use Resize"); }
+        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.white)); return t; } }
+        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.black)); return t; } }
+        static Color[] Fill(int n, Color c) { var a = new Color[n]; Array.Fill(a, c); return a; }
+
+        int Index(int x, int y) => Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1);
+        public Color GetPixel(int x, int y) => pixels.Length == 0 ? Color.clear : pixels[Index(x, y)];
+        public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
+        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
+        public Color[] GetPixels() => (Color[])pixels.Clone();
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            var r = new Color[blockWidth * blockHeight];
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
+            return r;
+        }
+        public void SetPixels(Color[] colors)
+        {
+            if (colors == null || colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height");
+            Array.Copy(colors, pixels, pixels.Length);
+        }
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
+        }
+        public Color32[] GetPixels32() => Array.ConvertAll(pixels, c => (Color32)c);
+        public void SetPixels32(Color32[] colors) => SetPixels(Array.ConvertAll(colors, c => (Color)c));
+        public void Apply() { }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
+        public void Compress(bool highQuality) { }
+        public bool Resize(int width, int height) { Init(width, height); return true; }
+        public bool Reinitialize(int width, int height) => Resize(width, height);
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            for (int j = 0; j < (int)source.height; j++)
+                for (int i = 0; i < (int)source.width; i++)
+                {
+                    int sx = (int)source.x + i, sy = (int)source.y + j;
+                    if (sx >= 0 && sy >= 0 && sx < Screen.width && sy < Screen.height) SetPixel(destX + i, destY + j, Color.black);
+                }
+        }
+
+        byte[] Raw(int comps)
+        {
+            var data = new byte[width * height * comps];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color32 c = pixels[(height - 1 - y) * width + x];
+                    int o = (y * width + x) * comps;
+                    data[o] = c.r; data[o + 1] = c.g; data[o + 2] = c.b;
+                    if (comps == 4) data[o + 3] = c.a;
+                }
+            return data;
+        }
+        bool HasAlpha => format != TextureFormat.RGB24 && format != TextureFormat.RGB565 && format != TextureFormat.DXT1 && format != TextureFormat.ETC_RGB4;
+        public byte[] EncodeToPNG()
+        {
+            int comps = HasAlpha ? 4 : 3;
+            using var ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WritePng(Raw(comps), width, height,
+                comps == 4 ? StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha : StbImageWriteSharp.ColorComponents.RedGreenBlue, ms);
+            return ms.ToArray();
+        }
+        public byte[] EncodeToJPG(int quality = 75)
+        {
+            using var ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WriteJpg(Raw(3), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlue, ms, quality);
+            return ms.ToArray();
+        }
+        public bool LoadImage(byte[] data) => LoadImage(data, false);
+        public bool LoadImage(byte[] data, bool markNonReadable)
+        {
+            StbImageSharp.ImageResult img;
+            try { img = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
+            Init(img.Width, img.Height);
+            format = img.SourceComp == StbImageSharp.ColorComponents.RedGreenBlue ? TextureFormat.RGB24 : TextureFormat.RGBA32;
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    int o = ((height - 1 - y) * width + x) * 4;
+                    pixels[y * width + x] = new Color32(img.Data[o], img.Data[o + 1], img.Data[o + 2], img.Data[o + 3]);
+                }
+            return true;
+        }
+        internal override Object CloneAsset() { var t = (Texture2D)base.CloneAsset(); t.pixels = (Color[])pixels.Clone(); return t; }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Rect textureRect => rect;
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; } = 100f;
+        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+            => new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+    }
+}
