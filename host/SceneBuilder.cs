@@ -1,7 +1,6 @@
 // The start: builds the launch scene's objects as the engine would load them (the scene itself is
 // not in the repository; its objects are made from what the scripts look up).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -20,6 +19,8 @@ public static class LaunchScene
     static readonly string[] AdBadges = { "mSignInBtn", "mDrawCardAd", "mBoyAd", "mGirlAd", "mMaskupAd", "mAllAd", "mWeddingButton/Ad" };
 
     /// Builds the scene into the current world (after EngineHost.Reset) and wakes it; returns "UI Root".
+    /// Each tree is built inactive and woken whole, ADManager first (MainPanel.OnEnable reads it). The pop-up
+    /// panels start active: their Start sets Instance and hides them. Guide steps and the loading cover start hidden.
     public static GameObject Build()
     {
         RegisterPlaceholders();
@@ -34,7 +35,7 @@ public static class LaunchScene
         roots.Add(BuildIcons());
 
         GameObject ui = NewRoot(RootName);
-        var cam = Make("Camera", ui.transform, typeof(Camera), typeof(UICamera));
+        Make("Camera", ui.transform, typeof(Camera), typeof(UICamera));
         Make("DianJiParent", ui.transform);
         foreach (string name in Panels) BuildPanel(name, ui.transform);
         roots.Add(ui);
