@@ -17,6 +17,7 @@ public class GoldPanel : MonoBehaviour
         mAddButton = transform.Find("AddButton").gameObject;
         mGoldNum = Global.FindChild<TweenText>(transform, "GoldLabel");
         UIEventListener.Get(mAddButton).onClick = OnClickAddButton;
+        mCurrentNum = Singleton<GameMainModel>.Instance.PlayerGold;
         mGoldNum.GetComponent<UILabel>().text = Singleton<GameMainModel>.Instance.PlayerGold + "";
     }
 

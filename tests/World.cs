@@ -11,7 +11,7 @@ using Xunit;
 /// <summary>A fresh game world for each test: the game's statics as at start, a new data folder.</summary>
 public static class World
 {
-    static List<(FieldInfo field, object value, bool wasNull)> statics;
+    static List<(FieldInfo field, object value, bool renew)> statics;
 
     public static string NewDataFolder()
     {
@@ -42,10 +42,14 @@ public static class World
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType))
-                        statics.Add((f, f.FieldType.IsValueType ? f.GetValue(null) : null, f.GetValue(null) == null));
+                    {
+                        object value = f.GetValue(null);
+                        bool renew = value != null && !f.FieldType.IsValueType && f.FieldType != typeof(string);
+                        statics.Add((f, renew ? null : value, renew));
+                    }
             }
         }
-        foreach (var (field, value, wasNull) in statics)
-            field.SetValue(null, field.FieldType.IsValueType || wasNull ? value : Activator.CreateInstance(field.FieldType, true));
+        foreach (var (field, value, renew) in statics)
+            field.SetValue(null, renew ? Activator.CreateInstance(field.FieldType, true) : value);
     }
 }
