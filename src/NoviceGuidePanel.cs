@@ -189,6 +189,7 @@ public class NoviceGuidePanel : SingletonMonoBehaviour<NoviceGuidePanel> {
 
     public void OnClickGoToNextButton(GameObject go)
     {
+        int passed = CurrentLevel;
         switch (CurrentLevel)
         {
             case 0:
@@ -284,16 +285,16 @@ public class NoviceGuidePanel : SingletonMonoBehaviour<NoviceGuidePanel> {
             default:
                 break;
         }
-        // Record the current step as seen: the first write creates the list, later writes append
+        // Record the step just passed as seen: the first write creates the list, later writes append
         // ":step" only when the step is not already present, so steps are never stored twice.
         if (!PlayerPrefs.HasKey("NoviceGuidePanel"))
         {
-            PlayerPrefs.SetString("NoviceGuidePanel", CurrentLevel.ToString());
+            PlayerPrefs.SetString("NoviceGuidePanel", passed.ToString());
         }
-        else if (GetClcikSturt(CurrentLevel))
+        else if (GetClcikSturt(passed))
         {
             string clcik = PlayerPrefs.GetString("NoviceGuidePanel");
-            clcik += (":" + CurrentLevel.ToString());
+            clcik += (":" + passed.ToString());
             PlayerPrefs.SetString("NoviceGuidePanel", clcik);
         }
     }
