@@ -25,7 +25,7 @@ public class StrUtil
     /// <returns></returns>
     public static string ChineseTONumber(string chineseStr1)
     {
-        string digitsStr = "0123456789";
+        string digitsStr = "1234567890";
         string chineseStr = "一二三四五六七八九十";
         char[] chinTon = chineseStr1.ToCharArray();
         for (int i = 0; i < chinTon.Length; i++)
