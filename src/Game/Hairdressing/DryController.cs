@@ -35,9 +35,8 @@ namespace Game.Hairdressing
                 for (int i = 0; i < mBubbleList.Count; i++)
                 {
                     BubbleStatus bs = mBubbleList[i].GetComponent<BubbleStatus>();
-                    // This condition is never true as written, so no bubble is shown through this
-                    // branch; only isBubbleShow is set.
-                    if (bs.type == StatusType.Hide && bs.type != StatusType.Hide && Vector3.Distance(pos, bs.transform.position) <= minDistance)
+                    // Bubbles already shown or still fading out are left alone.
+                    if (bs.type != StatusType.Show && bs.type != StatusType.Hide && Vector3.Distance(pos, bs.transform.position) <= minDistance)
                         bs.Show();
                 }
             }

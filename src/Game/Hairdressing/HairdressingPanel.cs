@@ -920,7 +920,8 @@ namespace Game.Hairdressing
                 mItemList[i].GetComponent<UISprite>().spriteName = NameNode + "_" + i;
                 SOLMEREN.Lib.GameObjectData.Get(mItemList[i]).SetValue(i);
 
-                if (isOne)
+                // Items past the end of the model's flag list have no ad lock.
+                if (isOne && i < Singleton<HairdressingModel>.Instance.ItemPlayAdDic[index].Count)
                 {
                     // If either the makeup ad or the game ad is not enabled, the item's ad flag is
                     // cleared, which permanently unlocks it in the shared model for this run.
