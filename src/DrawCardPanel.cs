@@ -144,6 +144,7 @@ public class DrawCardPanel : MonoBehaviour {
             // smaller than rewardList.Count or this never ends.
             if (m_t == targetIndex && loopCount == loopTimes && isAddFourLoopTime)
             {
+                m_pieceList.Add(lStep);
                 break;
             }
             else

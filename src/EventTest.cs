@@ -210,11 +210,11 @@ public class GiftBagController : Singleton<GiftBagController>
     }
 
     /// <summary>
-    /// Unlike the girl handler, this one does not check the daily date. The listener is removed
-    /// only after the key already exists.
+    /// Unlike the girl handler, this one does not check the daily date.
     /// </summary>
     private void PlayBoyCostumeAdEvent(object o)
     {
+        RemoveBoyCostumeAdEvent();
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
         int num = 0;
         if (BoyCostumeAd != null)
@@ -231,9 +231,6 @@ public class GiftBagController : Singleton<GiftBagController>
             num = PlayerPrefs.GetInt(str);
             num++;
             PlayerPrefs.SetInt(str, num);
-            // Removal happens inside the else branch, so after the very first ad the listener
-            // stays registered for the next one.
-            RemoveBoyCostumeAdEvent();
             BoyCostumeAdPlayEnd(num);
         }
     }
@@ -273,11 +270,11 @@ public class GiftBagController : Singleton<GiftBagController>
     }
 
     /// <summary>
-    /// As with the boy handler, there is no daily-date check here, and the listener survives the
-    /// first ad.
+    /// As with the boy handler, there is no daily-date check here.
     /// </summary>
     private void PlayMakeupAdEvent(object o)
     {
+        RemoveMakeupAdEvent();
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
         int num = 0;
         if (MakeupAd != null)
@@ -294,7 +291,6 @@ public class GiftBagController : Singleton<GiftBagController>
             num = PlayerPrefs.GetInt(str);
             num++;
             PlayerPrefs.SetInt(str, num);
-            RemoveMakeupAdEvent();
             MakeupAdPlayEnd(num);
         }
     }
@@ -346,6 +342,8 @@ public class GiftBagController : Singleton<GiftBagController>
         if (!PlayerPrefs.HasKey(str))
         {
             PlayerPrefs.SetInt(str, 1);
+            RemoveWeddingAdEvent();
+            WeddingAdPlayEnd(1);
         }
         else
         {
@@ -358,8 +356,7 @@ public class GiftBagController : Singleton<GiftBagController>
     }
     private void WeddingAdPlayEnd(int num)
     {
-        // With a threshold of 1, the date is stamped on the second wedding ad, because the first
-        // one only creates the key.
+        // With a threshold of 1, every wedding ad stamps the date, the first one too.
         if (num < 1) { return; }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
         PlayerPrefs.SetInt(str, 0);
