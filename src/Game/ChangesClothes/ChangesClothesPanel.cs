@@ -423,7 +423,8 @@ namespace Game.ChangesClothes
                 GameObjectData.Get(mItemList[i]).SetValue(i);
                 mItemList[i].GetComponent<ClothesItem>().type = (ClothesType)index;
 
-                if (isOnce)
+                // Items past the end of the model's flag list have no ad lock.
+                if (isOnce && i < ChangesClothesModel.Instance.ItemPlayAdDic[(ClothesType)index].Count)
                 {                         
                     // With either ad switch off, the item is unlocked in the model for the rest of
                     // the session.
@@ -453,10 +454,6 @@ namespace Game.ChangesClothes
             }
 
 
-
-            // Converts to a 0-based tab position; oldType below is set from this value, not from
-            // the category.
-            index = isGirl ? mCurrIndex : mCurrIndex - 9;
 
             // No delay on the first open; afterwards waits 0.3 s for the previous grid to slide
             // out.

@@ -25,12 +25,9 @@ namespace Game.Wedding
                 mWeddingPanel = go.GetComponent<WeddingPanel>();
             }
             mWeddingPanel.Show();
-            // A null character is skipped here, so the panel's own "Start" placeholder branch is
-            // never reached from this call.
-            if (girl != null)
-                mWeddingPanel.Transformers_Girl(girl);
-            if (boy != null)
-                mWeddingPanel.Transformers_Boy(boy);
+            // A null character shows the panel's "Start" placeholder.
+            mWeddingPanel.Transformers_Girl(girl);
+            mWeddingPanel.Transformers_Boy(boy);
         }
     }
 }
