@@ -5,7 +5,6 @@ using UnityEngine;
 public class UICamera : MonoBehaviour
 {
     public static Camera currentCamera;
-    public static Vector3 lastEventPosition;
 
     void OnEnable() { Camera cam = GetComponent<Camera>(); if (cam != null) currentCamera = cam; }
 
@@ -44,7 +43,6 @@ public class UICamera : MonoBehaviour
     // The pointer moves at the start of the next frame, so one frame runs before the messages go out.
     static void Point(Vector3 screen, bool held)
     {
-        lastEventPosition = screen;
         EngineHost.SetMouse(screen, held);
         EngineHost.Frame();
     }

@@ -10,8 +10,6 @@ public class EventDelegate
 
     public EventDelegate(Callback call) { mCallback = call; }
 
-    public bool isValid { get { return mCallback != null; } }
-
     public void Execute() { if (mCallback != null) mCallback(); }
 
     public override bool Equals(object obj)
@@ -35,9 +33,6 @@ public abstract class UITweener : MonoBehaviour
 
     float mFactor;
     float mDirection = 1f;
-
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); Sample(mFactor, false); } }
-    public bool isForward { get { return mDirection > 0f; } }
 
     void Update()
     {
@@ -100,15 +95,11 @@ public abstract class UITweener : MonoBehaviour
 
     public void PlayReverse() { Play(false); }
 
-    public void Toggle() { Play(!isForward); }
-
     public void ResetToBeginning()
     {
         mFactor = mDirection < 0f ? 1f : 0f;
         Sample(mFactor, false);
     }
-
-    public void SetOnFinished(EventDelegate.Callback del) { onFinished.Clear(); AddOnFinished(del); }
 
     public void AddOnFinished(EventDelegate.Callback del) { AddOnFinished(new EventDelegate(del)); }
 
@@ -135,10 +126,6 @@ public class TweenPosition : UITweener
     public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-    public override void SetStartToCurrentValue() { from = value; }
-
-    public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenScale : UITweener
@@ -149,10 +136,6 @@ public class TweenScale : UITweener
     public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
-
-    public override void SetStartToCurrentValue() { from = value; }
-
-    public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenAlpha : UITweener
@@ -169,8 +152,4 @@ public class TweenAlpha : UITweener
     }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
-
-    public override void SetStartToCurrentValue() { from = value; }
-
-    public override void SetEndToCurrentValue() { to = value; }
 }

@@ -72,10 +72,8 @@ public class UIPanel : UIRect
 {
     float mAlpha = 1f;
     Vector2 mClipOffset;
-    int mDepth;
     public int sortingOrder;
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
     public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
-    public int depth { get { return mDepth; } set { mDepth = value; } }
 }

@@ -55,7 +55,6 @@ namespace Spine
     public class TrackEntry
     {
         public Animation Animation { get; internal set; }
-        public int TrackIndex { get; internal set; }
         public bool Loop;
         public float TrackTime;
         internal bool completed;
@@ -78,7 +77,7 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             while (tracks.Count <= trackIndex) tracks.Add(null);
-            TrackEntry entry = new TrackEntry { Animation = Data.FindAnimation(animationName), TrackIndex = trackIndex, Loop = loop };
+            TrackEntry entry = new TrackEntry { Animation = Data.FindAnimation(animationName), Loop = loop };
             tracks[trackIndex] = entry;
             return entry;
         }

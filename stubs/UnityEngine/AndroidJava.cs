@@ -46,7 +46,7 @@ namespace UnityEngine
         });
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected readonly string className;
         bool isActivity;
@@ -64,9 +64,6 @@ namespace UnityEngine
                 return (FieldType)(object)new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity") { isActivity = true };
             return default;
         }
-        public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => default;
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -25,7 +25,6 @@ namespace UnityEngine
             World.dataPath = dataPath;
             PlayerPrefs.Load();
             QuitRequested = false;
-            AudioListener.volume = 1f; AudioListener.pause = false;
             AndroidActivity.Reset();
             WWW.Reset();
         }
@@ -55,23 +54,14 @@ namespace UnityEngine
 
     public static class Time
     {
-        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float timeSinceLevelLoad => time;
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
-        public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
-        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1f; }
-        internal static void Advance(float dt) { frameCount++; unscaledDeltaTime = dt; unscaledTime += dt; deltaTime = dt * timeScale; time += deltaTime; }
+        internal static void Reset() { time = deltaTime = unscaledTime = 0; frameCount = 0; timeScale = 1f; }
+        internal static void Advance(float dt) { frameCount++; unscaledTime += dt; deltaTime = dt * timeScale; time += deltaTime; }
     }
-
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323, Mouse1 = 324 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public int fingerId; public Vector2 position, deltaPosition; public TouchPhase phase; }
 
     public static class Input
     {
@@ -80,18 +70,10 @@ namespace UnityEngine
         static HashSet<string> buttons = new HashSet<string>();
         static bool held, down, up;
         public static Vector3 mousePosition { get; private set; }
-        public static bool multiTouchEnabled = true;
-        public static int touchCount => 0;
-        public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index));
-        public static bool anyKeyDown => down || buttons.Count > 0;
         public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static bool GetButtonDown(string buttonName) => buttons.Contains(buttonName);
-        public static bool GetKeyDown(KeyCode key) => key == KeyCode.Escape ? buttons.Contains("Cancel") : key == KeyCode.Mouse0 && down;
-        public static bool GetKeyUp(KeyCode key) => key == KeyCode.Mouse0 && up;
-        public static bool GetKey(KeyCode key) => key == KeyCode.Mouse0 && held;
-        public static float GetAxis(string axisName) => 0f;
         internal static void Reset() { pendingMouse.Clear(); pendingButtons.Clear(); buttons.Clear(); held = down = up = false; mousePosition = Vector3.zero; }
         internal static void NextFrame()
         {
@@ -106,68 +88,35 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1080;
         public static int height { get; internal set; } = 1920;
-        public static float dpi => 320f;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
+        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static string persistentDataPath { get { World.Touch(); return World.dataPath; } }
-        public static string temporaryCachePath => persistentDataPath;
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => true;
-        public static string version => "1.0";
-        public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
-        public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static void Quit() => EngineHost.QuitRequested = true;
-        public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
         public static void Log(object message) => EngineHost.AddLog(Str(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => EngineHost.AddLog("Warning: " + Str(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogError(object message) => EngineHost.AddLog("Error: " + Str(message));
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
-        public static void LogException(Exception exception) => LogException(exception, null);
         public static void LogException(Exception e, Object context)
         {
             var at = e.StackTrace?.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.Length > 0);
             EngineHost.AddLog("Exception: " + e.GetType().Name + ": " + e.Message + (context is null ? "" : " [" + context.GetType().Name + " on " + context.name + "]") + (at == null ? "" : " " + at));
         }
-        public static void Assert(bool condition, object message = null) { if (!condition) LogError("Assertion failed " + Str(message)); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
         static string Str(object m) => m is null ? "Null" : m.ToString();
     }
 
     public static class Resources
     {
         public static Object Load(string path) { World.Touch(); return World.resources.TryGetValue(path, out var o) && !Object.Dead(o) ? o : null; }
-        public static Object Load(string path, Type systemTypeInstance) { var o = Load(path); return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null; }
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            World.Touch();
-            var pre = path.TrimEnd('/') + "/";
-            return World.resources.Where(kv => kv.Key == path || kv.Key.StartsWith(pre)).Select(kv => kv.Value).OfType<T>().ToArray();
-        }
-        public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
     public class Object
@@ -14,11 +13,9 @@ namespace UnityEngine
         readonly int id = ++lastId;
         string objName = "";
         internal bool destroyed;
-        public HideFlags hideFlags;
         public virtual string name { get => objName; set => objName = value ?? ""; }
         internal virtual bool Alive => !destroyed;
         internal static bool Dead(Object o) => o is null || !o.Alive;
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override bool Equals(object other) => other is Object o ? this == o : other is null && Dead(this);
         public override int GetHashCode() => id;
@@ -32,34 +29,12 @@ namespace UnityEngine
             if (Dead(obj)) return;
             if (t > 0) World.After(t, () => Destroy(obj)); else if (!World.pendingDestroy.Contains(obj)) World.pendingDestroy.Add(obj);
         }
-        public static void DestroyImmediate(Object obj) => World.DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => World.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object Instantiate(Object original) => Cloner.Clone(original, null, false);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent, false);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Clone(original, parent, instantiateInWorldSpace);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, position, rotation, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            var o = Cloner.Clone(original, parent, false);
-            var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return o;
-        }
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
         internal virtual Object CloneAsset() { var c = (Object)MemberwiseClone(); c.destroyed = false; return c; }
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => World.LiveObjects().Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components).Where(c => c.Alive).OfType<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => World.LiveObjects().Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components).FirstOrDefault(c => c.Alive && type.IsInstanceOfType(c));
     }
 
     public class Component : Object
@@ -68,7 +43,6 @@ namespace UnityEngine
         internal bool awoken, enableSent, started;
         public GameObject gameObject => owner;
         public Transform transform => owner?.transform;
-        public string tag { get => owner.tag; set => owner.tag = value; }
         public override string name { get => owner is null ? base.name : owner.name; set { if (owner is null) base.name = value; else owner.name = value; } }
         internal override bool Alive => !destroyed && owner is not null && !owner.destroyed;
         internal virtual bool EnabledFlag => true;
@@ -76,22 +50,11 @@ namespace UnityEngine
         internal virtual void EngineEnable() { }
         internal virtual void EngineDisable() { }
 
-        public bool CompareTag(string t) => owner.tag == t;
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public Component GetComponent(Type type) => owner.GetComponent(type);
-        public Component GetComponent(string type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public Component[] GetComponents(Type type) => owner.GetComponents(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>(bool includeInactive = false) => owner.GetComponentInParent<T>(includeInactive);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => owner.GetComponentsInParent<T>(includeInactive);
-        public void SendMessage(string methodName) => owner?.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => owner?.SendMessage(methodName, value);
-        public void SendMessage(string methodName, SendMessageOptions options) => owner?.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => owner?.SendMessage(methodName, value, options);
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) => owner?.SendMessageUpwards(methodName, value, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) => owner?.BroadcastMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -143,7 +106,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool CompareTag(string t) => tag == t;
         public void SetActive(bool value)
         {
             if (active == value || destroyed) return;
@@ -159,8 +121,7 @@ namespace UnityEngine
                 return transform;
             }
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && GetComponent(t) is null) AddComponent(t);
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
             var c = World.NewComponent(type, this);
             components.Add(c);
             if (activeInHierarchy) World.Wake(c);
@@ -179,9 +140,7 @@ namespace UnityEngine
         static bool Live(Component c) => !c.destroyed;
         public T GetComponent<T>() { foreach (var c in components) if (Live(c) && c is T t) return t; return default; }
         public Component GetComponent(Type type) => components.FirstOrDefault(c => Live(c) && type.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => Live(c) && c.GetType().Name == type);
         public T[] GetComponents<T>() => components.Where(Live).OfType<T>().ToArray();
-        public Component[] GetComponents(Type type) => components.Where(c => Live(c) && type.IsInstanceOfType(c)).ToArray();
 
         internal IEnumerable<GameObject> Tree(bool includeInactive)
         {
@@ -192,17 +151,14 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) { foreach (var g in Tree(includeInactive)) { var c = g.GetComponent<T>(); if (c != null) return c; } return default; }
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => Tree(includeInactive).Select(g => g.GetComponent(type)).FirstOrDefault(c => c is not null);
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
         IEnumerable<GameObject> Up(bool includeInactive) { for (var t = transform; t != null; t = t.parentT) if (includeInactive || t.owner.activeInHierarchy) yield return t.owner; }
         public T GetComponentInParent<T>() => GetComponentInParent<T>(false);
         public T GetComponentInParent<T>(bool includeInactive) { foreach (var g in Up(includeInactive)) { var c = g.GetComponent<T>(); if (c != null) return c; } return default; }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => Up(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool found = false;
@@ -210,10 +166,6 @@ namespace UnityEngine
                 foreach (var c in components.ToArray()) if (c.Alive && c is MonoBehaviour mb) found |= Messages.Send(mb, methodName, value);
             if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        { for (var t = transform; t != null; t = t.parentT) t.owner.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        { foreach (var g in Tree(false).ToList()) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver); }
 
         public static GameObject Find(string name)
         {
@@ -230,8 +182,5 @@ namespace UnityEngine
             foreach (var r in World.Roots()) foreach (var g in r.Tree(false)) if (g.name == name) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) => World.Roots().SelectMany(r => r.Tree(false)).FirstOrDefault(g => g.tag == tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => World.Roots().SelectMany(r => r.Tree(false)).Where(g => g.tag == tag).ToArray();
     }
 }

@@ -1,21 +1,16 @@
-// Stand-in for the Unity engine (a host, not rebuilt): textures with real pixels (PNG/JPG through StbImageSharp and
-// StbImageWriteSharp) and Sprite. The renderer is not rebuilt: ReadPixels reads a blank black screen.
+// Stand-in for the Unity engine (a host, not rebuilt): textures with real pixels (PNG/JPG read through StbImageSharp,
+// PNG written through StbImageWriteSharp) and Sprite. The renderer is not rebuilt: ReadPixels reads a blank black screen.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, ETC_RGB4 = 34 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, RGB565 = 7, DXT1 = 10, ETC_RGB4 = 34 }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode;
-        public int anisoLevel = 1;
     }
 
     public class Texture2D : Texture
@@ -25,39 +20,20 @@ namespace UnityEngine
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { Init(width, height); format = textureFormat; }
         void Init(int w, int h) { base.width = Math.Max(w, 0); base.height = Math.Max(h, 0); pixels = new Color[base.width * base.height]; }
-        public override int width { get => base.width; set => throw new NotSupportedException("Texture width is read-only; use Resize"); }
-        public override int height { get => base.height; set => throw new NotSupportedException("Texture height is read-only; use Resize"); }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.white)); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Fill(16, Color.black)); return t; } }
-        static Color[] Fill(int n, Color c) { var a = new Color[n]; Array.Fill(a, c); return a; }
+        public override int width { get => base.width; set => throw new NotSupportedException("Texture width is read-only"); }
+        public override int height { get => base.height; set => throw new NotSupportedException("Texture height is read-only"); }
 
         int Index(int x, int y) => Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1);
         public Color GetPixel(int x, int y) => pixels.Length == 0 ? Color.clear : pixels[Index(x, y)];
-        public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
         public Color[] GetPixels() => (Color[])pixels.Clone();
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = GetPixel(x + i, y + j);
-            return r;
-        }
         public void SetPixels(Color[] colors)
         {
             if (colors == null || colors.Length != pixels.Length) throw new ArgumentException("Array size must be at least width*height");
             Array.Copy(colors, pixels, pixels.Length);
         }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
-        public Color32[] GetPixels32() => Array.ConvertAll(pixels, c => (Color32)c);
-        public void SetPixels32(Color32[] colors) => SetPixels(Array.ConvertAll(colors, c => (Color)c));
         public void Apply() { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
         public void Compress(bool highQuality) { }
-        public bool Resize(int width, int height) { Init(width, height); return true; }
-        public bool Reinitialize(int width, int height) => Resize(width, height);
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
         {
             for (int j = 0; j < (int)source.height; j++)
@@ -90,12 +66,6 @@ namespace UnityEngine
                 comps == 4 ? StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha : StbImageWriteSharp.ColorComponents.RedGreenBlue, ms);
             return ms.ToArray();
         }
-        public byte[] EncodeToJPG(int quality = 75)
-        {
-            using var ms = new MemoryStream();
-            new StbImageWriteSharp.ImageWriter().WriteJpg(Raw(3), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlue, ms, quality);
-            return ms.ToArray();
-        }
         public bool LoadImage(byte[] data) => LoadImage(data, false);
         public bool LoadImage(byte[] data, bool markNonReadable)
         {
@@ -118,12 +88,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Rect textureRect => rect;
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
-        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-            => new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+            => new Sprite { texture = texture, name = texture?.name ?? "" };
     }
 }

@@ -16,20 +16,8 @@ namespace UnityEngine
     public class WWWForm
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        internal readonly List<(string name, byte[] data, string file, string mime)> files = new List<(string, byte[], string, string)>();
-        public Dictionary<string, string> headers => new Dictionary<string, string> { ["Content-Type"] = files.Count > 0 ? "multipart/form-data" : "application/x-www-form-urlencoded" };
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null) => files.Add((fieldName, contents, fileName ?? fieldName + ".dat", mimeType));
-        public byte[] data => new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result;
-        internal HttpContent Content()
-        {
-            if (files.Count == 0) return new FormUrlEncodedContent(fields);
-            var m = new MultipartFormDataContent();
-            foreach (var f in fields) m.Add(new StringContent(f.Value), f.Key);
-            foreach (var f in files) m.Add(new ByteArrayContent(f.data), f.name, f.file);
-            return m;
-        }
+        internal HttpContent Content() => new FormUrlEncodedContent(fields);
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
@@ -47,8 +35,6 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, (HttpContent)null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.Content(), null) { }
-        public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData), null) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, new ByteArrayContent(postData), headers) { }
         WWW(string url, HttpContent post, Dictionary<string, string> headers, string cacheFile = null)
         {
             World.Touch();
@@ -95,8 +81,6 @@ namespace UnityEngine
 
         public bool isDone => task == null || task.IsCompleted;
         public float progress => isDone ? 1f : loaded;
-        public float uploadProgress => isDone ? 1f : 0f;
-        public int bytesDownloaded => isDone && data != null ? data.Length : 0;
         public string error => isDone ? err : null;
         public byte[] bytes => isDone && data != null ? data : new byte[0];
         public string text { get { var b = bytes; int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0; return Encoding.UTF8.GetString(b, skip, b.Length - skip); } }
@@ -110,13 +94,9 @@ namespace UnityEngine
                 return tex;
             }
         }
-        public Texture2D textureNonReadable => texture;
-        public void LoadImageIntoTexture(Texture2D t) => t.LoadImage(bytes);
-        public AssetBundle assetBundle => bundle ??= isDone && err == null && data != null ? new AssetBundle(url, data) : null;
+        public AssetBundle assetBundle => bundle ??= isDone && err == null && data != null ? new AssetBundle(url) : null;
         public override bool keepWaiting => !isDone;
         public void Dispose() { }
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
 
         internal static string CacheDir => Path.Combine(Application.persistentDataPath, "UnityCache");
         static string CacheFile(string url, int version) => Path.Combine(CacheDir, Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(url))) + "_" + version);
@@ -139,19 +119,12 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        internal readonly byte[] bytes;
-        public bool isStreamedSceneAssetBundle => false;
-        internal AssetBundle(string url, byte[] bytes) { this.bytes = bytes; name = url == null ? "" : Path.GetFileName(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).LocalPath : url); }
-        public static AssetBundle LoadFromMemory(byte[] binary) => new AssetBundle(null, binary);
-        public Object LoadAsset(string name) => null;
-        public T LoadAsset<T>(string name) where T : Object => null;
-        public string[] GetAllAssetNames() => new string[0];
+        internal AssetBundle(string url) { name = url == null ? "" : Path.GetFileName(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).LocalPath : url); }
         public void Unload(bool unloadAllLoadedObjects) => destroyed = true;
     }
 
     public static class Caching
     {
-        public static bool ready => true;
         public static bool IsVersionCached(string url, int version) => File.Exists(Path.Combine(WWW.CacheDir, Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(url))) + "_" + version));
         public static bool ClearCache()
         {
@@ -169,7 +142,5 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(json)) throw new ArgumentException("JSON must not be empty", nameof(json));
             return JsonSerializer.Deserialize(json, type, options);
         }
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), new JsonSerializerOptions(options) { WriteIndented = prettyPrint });
     }
 }

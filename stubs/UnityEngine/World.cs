@@ -24,7 +24,6 @@ namespace UnityEngine
         static World() { EngineHost.Reset(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "engine-stand-in")); }
         internal static void Touch() { }
 
-        internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToList();
         internal static List<GameObject> Roots() => objects.Where(g => !g.destroyed && !g.isAsset && g.transform.parentT == null).ToList();
         internal static void After(float t, Action a) => delayed.Add((Time.time + t, a));
 
