@@ -1,17 +1,10 @@
 // Stand-in for NGUI's layout and scrolling parts (outside code, not rebuilt): grid layout, scroll views,
 // centring on a child, spring movement and wrap content.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool hideInactive = true;
 
     bool mReposition;
 
@@ -21,30 +14,15 @@ public class UIGrid : MonoBehaviour
 
     void Update() { if (mReposition) Reposition(); }
 
-    public List<Transform> GetChildList()
-    {
-        List<Transform> list = new List<Transform>();
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            Transform t = transform.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-        }
-        return list;
-    }
-
-    // Active children in sibling order, row by row (or column by column), from the grid's origin.
+    // Active children in sibling order, in one row from the grid's origin.
     public void Reposition()
     {
         mReposition = false;
-        List<Transform> list = GetChildList();
-        for (int i = 0; i < list.Count; i++)
+        int slot = 0;
+        for (int i = 0; i < transform.childCount; i++)
         {
-            int line = maxPerLine > 0 ? i / maxPerLine : 0;
-            int slot = maxPerLine > 0 ? i % maxPerLine : i;
-            float z = list[i].localPosition.z;
-            list[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(slot * cellWidth, -line * cellHeight, z)
-                : new Vector3(line * cellWidth, -slot * cellHeight, z);
+            Transform t = transform.GetChild(i);
+            if (t.gameObject.activeSelf) t.localPosition = new Vector3(slot++ * cellWidth, 0f, t.localPosition.z);
         }
     }
 }
