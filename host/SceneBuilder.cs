@@ -8,7 +8,7 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class LaunchScene
+public static partial class LaunchScene
 {
     public const string RootName = "UI Root";
     public static readonly string[] Panels = { "MainPanel", "GameStart", "SetPanel", "SingInPanel", "DrawCardPanel",
@@ -21,14 +21,16 @@ public static class LaunchScene
     /// Builds the scene into the current world (after EngineHost.Reset) and wakes it; returns "UI Root".
     /// Each tree is built inactive and woken whole, ADManager first (MainPanel.OnEnable reads it). The pop-up
     /// panels start active: their Start sets Instance and hides them. Guide steps and the loading cover start hidden.
+    /// The tap-effect placeholders and the mode screens are registered as Resources.
     public static GameObject Build()
     {
         RegisterPlaceholders();
+        RegisterModeScreens();
         var roots = new List<GameObject>();
         roots.Add(Script<ADManager>(NewRoot("ADManager")).gameObject);
         roots.Add(Script<DelayedTask>(NewRoot("DelayedTask")).gameObject);
         var sound = Script<SoundManager>(NewRoot("SoundManager"));
-        sound.BGM.clip = Clip("BGM", 60f);
+        sound.BGM.clip = AudioClip.Create("BGM", 60 * 44100, 1, 44100, false);
         sound.BGM.loop = true;
         roots.Add(sound.gameObject);
         roots.Add(Script<QuitController>(NewRoot("QuitController")).gameObject);
@@ -37,9 +39,15 @@ public static class LaunchScene
         GameObject ui = NewRoot(RootName);
         Make("Camera", ui.transform, typeof(Camera), typeof(UICamera));
         Make("DianJiParent", ui.transform);
-        foreach (string name in Panels) BuildPanel(name, ui.transform);
+        foreach (string name in Panels)
+        {
+            BuildPanel(name, ui.transform);
+        }
         roots.Add(ui);
-        foreach (GameObject go in roots) go.SetActive(true);
+        foreach (GameObject go in roots)
+        {
+            go.SetActive(true);
+        }
         return ui;
     }
 
@@ -48,11 +56,13 @@ public static class LaunchScene
         GameObject go = Make(name, parent, typeof(UIPanel));
         switch (name)
         {
-            case "GameStart": Script<GameStart>(go); break;
+            case "GameStart":
+                Script<GameStart>(go);
+                break;
             case "MainPanel":
                 var main = Script<MainPanel>(go);
                 Make("Ad", main.mWeddingButton.transform, typeof(UISprite));
-                Tween<TweenScale>(main.mHairdressingButton, t => { t.from = Vector3.one; t.to = new Vector3(1.1f, 1.1f, 1f); });
+                Pulse(main.mHairdressingButton);
                 break;
             case "SetPanel":
                 var set = Script<SetPanel>(go);
@@ -66,12 +76,15 @@ public static class LaunchScene
             case "DrawCardPanel":
                 var draw = Script<DrawCardPanel>(go);
                 for (int i = 0; i < draw.rewardList.Count; i++)
-                    draw.rewardList[i].transform.localPosition = new Vector3(200f * Mathf.Sin(i * 2 * Mathf.PI / 9), 200f * Mathf.Cos(i * 2 * Mathf.PI / 9), 0);
+                {
+                    float angle = i * 2 * Mathf.PI / 9;
+                    draw.rewardList[i].transform.localPosition = new Vector3(200f * Mathf.Sin(angle), 200f * Mathf.Cos(angle), 0);
+                }
                 break;
             case "UnLockAllAdPanel":
                 var all = Script<UnLockAllAdPanel>(go);
                 Make("Label", all.mButtonPlay.transform, typeof(UILabel));
-                Tween<TweenScale>(all.mButtonPlay, t => { t.from = Vector3.one; t.to = new Vector3(1.1f, 1.1f, 1f); });
+                Pulse(all.mButtonPlay);
                 break;
             case "UnLockAllPanel":
                 foreach (GameObject item in Script<UnLockAllPanel>(go).ItemButtonArray)
@@ -80,9 +93,15 @@ public static class LaunchScene
                     Make("Label", item.transform, typeof(UILabel));
                 }
                 break;
-            case "UnLockMaskupPanel": Script<UnLockMaskupPanel>(go); break;
-            case "ToolTipBox": Script<ToolTipBox>(go); break;
-            case "NoviceGuidePanel": BuildGuide(Script<NoviceGuidePanel>(go)); break;
+            case "UnLockMaskupPanel":
+                Script<UnLockMaskupPanel>(go);
+                break;
+            case "ToolTipBox":
+                Script<ToolTipBox>(go);
+                break;
+            case "NoviceGuidePanel":
+                BuildGuide(Script<NoviceGuidePanel>(go));
+                break;
             case "LoadingPanel":
                 var loading = Script<LoadingPanel>(go);
                 loading.mTP.gameObject.AddComponent<UISprite>();
@@ -95,6 +114,15 @@ public static class LaunchScene
         }
     }
 
+    static void Pulse(GameObject button)
+    {
+        Tween<TweenScale>(button, t =>
+        {
+            t.from = Vector3.one;
+            t.to = new Vector3(1.1f, 1.1f, 1f);
+        });
+    }
+
     // Steps start hidden; sub-hints (GetChild(Index)) show the first; tweened hints carry two TweenPositions.
     static void BuildGuide(NoviceGuidePanel guide)
     {
@@ -103,22 +131,41 @@ public static class LaunchScene
         {
             GameObject s = guide.NoviceGuideList[step];
             s.SetActive(false);
-            if (step == 6 || step == 7) Make("DianJi", s.transform, typeof(UISprite));
-            if (step == 3 || step == 4 || step == 28) TwoTweens(Make("Hand", s.transform, typeof(UISprite)));
-            if (hints.TryGetValue(step, out int n))
-                for (int i = 0; i < n; i++)
+            if (step == 6 || step == 7)
+            {
+                Make("DianJi", s.transform, typeof(UISprite));
+            }
+            if (step == 3 || step == 4 || step == 28)
+            {
+                TwoTweens(Make("Hand", s.transform, typeof(UISprite)));
+            }
+            int n;
+            hints.TryGetValue(step, out n);
+            for (int i = 0; i < n; i++)
+            {
+                GameObject h = Make("Hint" + i, s.transform, typeof(UISprite));
+                if (step == 18 && i == 1)
                 {
-                    GameObject h = Make("Hint" + i, s.transform, typeof(UISprite));
-                    if (step == 18 && i == 1) TwoTweens(h);
-                    h.SetActive(i == 0);
+                    TwoTweens(h);
                 }
+                h.SetActive(i == 0);
+            }
         }
     }
 
     static void TwoTweens(GameObject go)
     {
-        Tween<TweenPosition>(go, t => { t.from = Vector3.zero; t.to = new Vector3(0, -100f, 0); });
-        Tween<TweenPosition>(go, t => { t.from = new Vector3(0, -100f, 0); t.to = Vector3.zero; });
+        Vector3 down = new Vector3(0, -100f, 0);
+        Tween<TweenPosition>(go, t =>
+        {
+            t.from = Vector3.zero;
+            t.to = down;
+        });
+        Tween<TweenPosition>(go, t =>
+        {
+            t.from = down;
+            t.to = Vector3.zero;
+        });
     }
 
     static GameObject BuildIcons()
@@ -128,27 +175,37 @@ public static class LaunchScene
         {
             GameObject g = Make(group, go.transform, typeof(RectTransform));
             for (int i = first; i < first + count; i++)
+            {
                 Make("Icon0" + i, g.transform, typeof(RectTransform), typeof(Image), typeof(Button));
+            }
         }
         Script<IconManager>(go);
         return go;
     }
 
     /// Blank stand-ins for the missing art: Resources "Common/DianJiGameObject" (tap effect) and "Common/DianJi" (claim marker).
-    public static void RegisterPlaceholders()
+    static void RegisterPlaceholders()
     {
         GameObject tap = Asset("Common/DianJiGameObject", typeof(SkeletonAnimation));
         tap.AddComponent<DianJiGgameObject>().mSpine = tap.GetComponent<SkeletonAnimation>();
         GameObject mark = Asset("Common/DianJi", typeof(UISprite), typeof(DianJiSprite));
-        Tween<TweenPosition>(mark, t => { t.from = new Vector3(0, 40f, 0); t.to = new Vector3(0, 60f, 0); });
+        Tween<TweenPosition>(mark, t =>
+        {
+            t.from = new Vector3(0, 40f, 0);
+            t.to = new Vector3(0, 60f, 0);
+        });
     }
 
+    // An active asset registered under the path, named after its last part; it wakes only as a copy.
     static GameObject Asset(string path, params Type[] components)
     {
         GameObject go = NewRoot(path.Substring(path.LastIndexOf('/') + 1));
         EngineHost.RegisterResource(path, go);
         go.SetActive(true);
-        foreach (Type t in components) Add(go, t);
+        foreach (Type t in components)
+        {
+            Add(go, t);
+        }
         return go;
     }
 
@@ -158,11 +215,17 @@ public static class LaunchScene
         T script = owner.AddComponent<T>();
         foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (f.IsDefined(typeof(HideInInspector))) continue;
+            if (f.IsDefined(typeof(HideInInspector)))
+            {
+                continue;
+            }
             Type t = f.FieldType;
+            int n;
             if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+            {
                 f.SetValue(script, Field(owner, f.Name, t));
-            else if (ListLengths.TryGetValue(f.Name, out int n))
+            }
+            else if (ListLengths.TryGetValue(f.Name, out n))
             {
                 var items = Enumerable.Range(0, n).Select(i => (GameObject)Field(owner, f.Name + i, typeof(GameObject))).ToList();
                 f.SetValue(script, t.IsArray ? items.ToArray() : (object)items);
@@ -173,9 +236,16 @@ public static class LaunchScene
 
     static object Field(GameObject owner, string name, Type type)
     {
-        if (type != typeof(GameObject)) return Add(Make(name, owner.transform), type);
+        if (type != typeof(GameObject))
+        {
+            return Add(Make(name, owner.transform), type);
+        }
         string kind = name.TrimEnd("0123456789".ToCharArray());
-        return NotClickable.Contains(kind) ? Make(name, owner.transform) : Make(name, owner.transform, typeof(UISprite), typeof(BoxCollider));
+        if (NotClickable.Contains(kind))
+        {
+            return Make(name, owner.transform);
+        }
+        return Make(name, owner.transform, typeof(UISprite), typeof(BoxCollider));
     }
 
     static GameObject NewRoot(string name)
@@ -191,12 +261,23 @@ public static class LaunchScene
         go.transform.parent = parent;
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = Vector3.one;
-        foreach (Type t in components) Add(go, t);
+        foreach (Type t in components)
+        {
+            Add(go, t);
+        }
         return go;
     }
 
-    static Component Add(GameObject go, Type t) =>
-        go.GetComponent(t) ?? (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(t).Invoke(go, null);
+    static Component Add(GameObject go, Type t)
+    {
+        Component existing = go.GetComponent(t);
+        if (existing != null)
+        {
+            return existing;
+        }
+        MethodInfo add = typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(t);
+        return (Component)add.Invoke(go, null);
+    }
 
     static T Tween<T>(GameObject go, Action<T> set) where T : UITweener
     {
@@ -206,50 +287,81 @@ public static class LaunchScene
         return t;
     }
 
-    static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
-
-    public static GameObject UIRoot => EngineHost.RootObjects.FirstOrDefault(g => g.name == RootName);
+    public static GameObject UIRoot
+    {
+        get
+        {
+            return EngineHost.RootObjects.FirstOrDefault(g => g.name == RootName);
+        }
+    }
 
     /// A path under UI Root ("GameStart/mStartButton"), else from a root object ("IconManager/topIcons/Icon05"); inactive too; null if missing.
+    /// A part "name[N]" is the N-th child of that name (from 0), for the copies a screen makes of one item.
     public static GameObject Find(string path)
     {
         string[] parts = path.Trim('/').Split('/');
-        Transform t = Walk(UIRoot?.transform, parts);
+        GameObject ui = UIRoot;
+        Transform t = ui == null ? null : Walk(ui.transform, parts);
         if (t == null)
         {
             GameObject root = EngineHost.RootObjects.FirstOrDefault(g => g.name == parts[0]);
             t = root == null ? null : Walk(root.transform, parts.Skip(1));
         }
-        return t?.gameObject;
+        return t == null ? null : t.gameObject;
     }
 
     static Transform Walk(Transform t, IEnumerable<string> parts)
     {
         foreach (string p in parts)
         {
-            if (t == null) return null;
+            if (t == null)
+            {
+                return null;
+            }
+            string name = p;
+            int skip = 0;
+            int open = p.LastIndexOf('[');
+            if (p.EndsWith("]") && open > 0 && int.TryParse(p.Substring(open + 1, p.Length - open - 2), out skip))
+            {
+                name = p.Substring(0, open);
+            }
             Transform next = null;
             for (int i = 0; i < t.childCount && next == null; i++)
-                if (t.GetChild(i).name == p) next = t.GetChild(i);
+            {
+                if (t.GetChild(i).name == name && skip-- == 0)
+                {
+                    next = t.GetChild(i);
+                }
+            }
             t = next;
         }
         return t;
     }
 
-    /// Active panels under UI Root, with what shows on them: guide steps, the loading cover, the menu's ad badges.
+    /// Active panels under UI Root, with what shows on them: guide steps, the loading cover, the menu's ad badges;
+    /// then the open mode screens (copies of the Resources prefabs, "...(Clone)").
     public static List<string> ActivePanels()
     {
         var list = new List<string>();
         GameObject ui = UIRoot;
-        if (ui == null) return list;
+        if (ui == null)
+        {
+            return list;
+        }
         foreach (string name in Panels)
         {
             GameObject p = Find(name);
-            if (p == null || !p.activeInHierarchy) continue;
+            if (p == null || !p.activeInHierarchy)
+            {
+                continue;
+            }
             switch (name)
             {
                 case "LoadingPanel":
-                    if (Find("LoadingPanel/mTP").activeSelf) list.Add("LoadingPanel(cover)");
+                    if (Find("LoadingPanel/mTP").activeSelf)
+                    {
+                        list.Add("LoadingPanel(cover)");
+                    }
                     break;
                 case "NoviceGuidePanel":
                     var steps = Enumerable.Range(0, 30).Where(i => Find("NoviceGuidePanel/NoviceGuideList" + i).activeSelf);
@@ -257,10 +369,23 @@ public static class LaunchScene
                     break;
                 case "MainPanel":
                     int on = AdBadges.Count(b => Find("MainPanel/" + b).activeSelf);
-                    list.Add("MainPanel(ad badges " + (on == AdBadges.Length ? "on" : on == 0 ? "off" : on + "/" + AdBadges.Length) + ")");
+                    string badges = on == AdBadges.Length ? "on" : on == 0 ? "off" : on + "/" + AdBadges.Length;
+                    list.Add("MainPanel(ad badges " + badges + ")");
                     break;
-                case "ToolTipBox": list.Add("ToolTipBox(\"" + p.GetComponent<ToolTipBox>().tips.text + "\")"); break;
-                default: list.Add(name); break;
+                case "ToolTipBox":
+                    list.Add("ToolTipBox(\"" + p.GetComponent<ToolTipBox>().tips.text + "\")");
+                    break;
+                default:
+                    list.Add(name);
+                    break;
+            }
+        }
+        for (int i = 0; i < ui.transform.childCount; i++)
+        {
+            GameObject screen = ui.transform.GetChild(i).gameObject;
+            if (screen.activeSelf && screen.name.EndsWith("(Clone)"))
+            {
+                list.Add(screen.name);
             }
         }
         return list;

@@ -123,7 +123,16 @@ namespace Spine.Unity
     public class SkeletonAnimation : SkeletonRenderer
     {
         public AnimationState state;
+        // The animation the art starts with (set with the art, played on Awake).
+        public string AnimationName;
+        public bool loop;
         public float timeScale = 1f;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            if (!string.IsNullOrEmpty(AnimationName)) state.SetAnimation(0, AnimationName, loop);
+        }
 
         protected override bool HasOwnRuntime() { return base.HasOwnRuntime() && state != null && state.owner == this; }
 
