@@ -12,85 +12,17 @@ using Xunit;
 
 public class DressUpPhotoWeddingTests
 {
-    static GameObject holder;
-
-    static GameObject Mk(string name, Transform parent, params Type[] c) => LaunchScene.Make(name, parent, c);
-    static GameObject Btn(string name, Transform parent) => Mk(name, parent, typeof(UISprite), typeof(BoxCollider));
     static List<GameObject> Active(Transform t) =>
         Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject).Where(g => g.activeSelf).ToList();
     static bool Has(string call) => AndroidActivity.Calls.Contains(call);
 
-    // The launch scene plus the three mode prefabs, kept under an inactive holder as assets.
+    // The launch scene with the start program's mode prefabs.
     static void Begin(bool adReady = true)
     {
         World.Fresh();
         LaunchScene.Build();
         AndroidActivity.AnswerFail = !adReady;
         EngineHost.Run(0.5f);
-        holder = new GameObject("Prefabs");
-        holder.SetActive(false);
-        ClothesPrefab();
-        PhotoPrefab();
-        WeddingPrefab();
-    }
-
-    static GameObject Prefab(string path)
-    {
-        GameObject go = Mk(path.Split('/')[1], holder.transform);
-        EngineHost.RegisterResource(path, go);
-        return go;
-    }
-
-    static void ClothesPrefab()
-    {
-        var c = LaunchScene.Script<ChangesClothesPanel>(Prefab("ChangesClothes/ChangesClothesPanel"));
-        Mk("Bg", c.transform, typeof(UISprite));
-        c.mClothesTypeGrid.transform.parent = Mk("Types", c.transform, typeof(UIPanel), typeof(UIScrollView)).transform;
-        c.mClothesTypeGrid.gameObject.AddComponent<UICenterOnChild>();
-        c.mClothesTypeGrid.gameObject.AddComponent<UIWrapContent>();
-        c.mClothesItem.transform.parent = c.mClothesTypeGrid.transform;
-        c.mClothesItem.SetActive(false);
-        c.mDianParent.transform.parent = Mk("Dots", c.transform).transform;
-        c.mDianItem.transform.parent = c.mDianParent.transform;
-        Mk("Dian2", c.mDianItem.transform);
-        c.mDianItem.SetActive(false);
-        c.mItemParent.gameObject.AddComponent<UIPanel>();
-        c.mItemParent.gameObject.AddComponent<UIScrollView>();
-        c.mGridParent.gameObject.SetActive(false);
-        c.HideGo.Add(Mk("Hide", c.transform));
-        c.mGoToButton.SetActive(false);
-        var f = c.mFigureContrller;
-        f.girl = Mk("Girl", f.transform);
-        f.body = Mk("Body", f.transform);
-        foreach (string n in new[] { "StartHair", "StartClothing", "Panel" }) Mk(n, f.girl.transform, typeof(UIPanel));
-        foreach (string n in new[] { "StartClothing", "Panel", "StartHair" }) Mk(n, f.body.transform);
-        foreach (var kv in ChangesClothesModel.Instance.ClothesItemNumDic)
-        {
-            GameObject grid = Mk(kv.Key.ToString(), c.mGridParent, typeof(UIGrid), typeof(TweenPosition));
-            GameObject item = Btn("Item", grid.transform);
-            item.AddComponent<ClothesItem>();
-            Mk("DiKuang", item.transform, typeof(UISprite));
-            Mk("AdLock", item.transform, typeof(AdLock)).SetActive(false);
-            item.SetActive(false);
-            GameObject part = Mk(kv.Key.ToString(), (kv.Key < ClothesType.FaXingBody ? f.girl : f.body).transform, typeof(UIPanel));
-            for (int i = 0; i < kv.Value; i++) Mk(i.ToString(), part.transform, typeof(UISprite));
-        }
-    }
-
-    static void PhotoPrefab()
-    {
-        var p = LaunchScene.Script<PhotograpPanel>(Prefab("Photograph/PhotographPanel"));
-        p.mTexturePanel.AddComponent<UITexture>();
-        p.mTexturePanel.SetActive(false);
-    }
-
-    static void WeddingPrefab()
-    {
-        var w = LaunchScene.Script<WeddingPanel>(Prefab("Wedding/WeddingPanel"));
-        foreach (UISprite s in new[] { w.mArch, w.mColumn, w.mCarpet }) Btn("Button", s.transform);
-        Mk("Ad", w.mCarpet.transform.Find("Button"), typeof(UISprite));
-        Mk("Start", w.mGirl.transform, typeof(UISprite)).SetActive(false);
-        Mk("Start", w.mBoy.transform, typeof(UISprite)).SetActive(false);
     }
 
     static ChangesClothesPanel Clothes => ChangesClothesController.Instance.mChangesClothesPanel;
@@ -137,7 +69,7 @@ public class DressUpPhotoWeddingTests
     public void Job14_PhotographCapturesToFileAndShowsIt()
     {
         Begin();
-        GameObject home = Btn("Home", LaunchScene.UIRoot.transform);
+        GameObject home = LaunchScene.Find("MainPanel/mHomeBtn");
         PhotograpPanel.Show(() => { }, () => { }, home);
         PhotograpPanel ph = PhotograpPanel.mPhotograpPanel;
         Assert.True(UICamera.Click(ph.mPhotograp));
@@ -268,7 +200,7 @@ public class DressUpPhotoWeddingTests
     public void Photograph_NextAndCloseRunTheirCallbacksAndBringTheBannerBack()
     {
         Begin();
-        GameObject home = Btn("Home", LaunchScene.UIRoot.transform);
+        GameObject home = LaunchScene.Find("MainPanel/mHomeBtn");
         int next = 0, close = 0;
         PhotograpPanel.Show(() => next++, () => close++, home);
         PhotograpPanel ph = PhotograpPanel.mPhotograpPanel;

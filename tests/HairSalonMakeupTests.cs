@@ -8,145 +8,18 @@ using SOLMEREN.Common.View;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11-12: the hair salon and makeup screen, built as the prefab Hairdressing/HairdressingPanel would hold it.</summary>
+/// <summary>Jobs 11-12: the hair salon and makeup screen, opened through the game from the start program's prefab.</summary>
 public class HairSalonMakeupTests
 {
-    static readonly Color Orig = new Color(0.2f, 0.4f, 0.6f, 1f), Clear = new Color(0, 0, 0, 0), Red = new Color(1, 0, 0, 1);
+    static readonly Color Orig = LaunchScene.MaskArt, Clear = new Color(0, 0, 0, 0), Red = new Color(1, 0, 0, 1);
     static readonly int[] SalonLevels = { 1, 2, 8, 3, 4, 5, 6, 7 };
-    // Salon tool slots in the order the game reports them (enter_meir_1..7, face wash added as _8).
-    static readonly string[][] SalonTools = { new[] { "Shampoo", "ShowerHead" }, new[] { "HairDryer", "Towel" }, new[] { "FaceWash", "ShowerHead" },
-        new[] { "PimplePin", "Ointment" }, new[] { "FacialMask", "ShowerHead" }, new[] { "EyebrowRazor" }, new[] { "FruitEyePatch" }, new[] { "Perfume" } };
 
     static HairdressingPanel P => HairdressingController.Instance.mHairdressingPanel;
-    static GameObject Go(string name, Transform parent, params Type[] t) => LaunchScene.Make(name, parent, t);
-    static T Add<T>(string name, Transform parent, params Type[] more) where T : Component => Go(name, parent, more.Append(typeof(T)).ToArray()).GetComponent<T>();
-    static GameObject Button(string name, Transform parent) => Go(name, parent, typeof(UISprite), typeof(BoxCollider));
-    static GameObject At(GameObject go, float x, float y) { go.transform.position = new Vector3(x, y, 0); return go; }
-
-    static GameObject Bubble(Transform parent, float x, float y)
-    {
-        GameObject b = At(Go("Bubble", parent, typeof(UISprite), typeof(BubbleStatus), typeof(TweenScale), typeof(TweenAlpha), typeof(TweenPosition)), x, y);
-        b.transform.localScale = Vector3.zero;
-        var ts = b.GetComponent<TweenScale>();
-        ts.from = Vector3.zero; ts.duration = 0.3f;
-        foreach (UITweener t in b.GetComponents<UITweener>()) { t.duration = 0.3f; t.enabled = false; }
-        return b;
-    }
-
-    static GameObject Tool(Transform item, string name, float x)
-    {
-        Type type = typeof(HairdressingPanel).Assembly.GetTypes().First(t => t.Name == name);
-        GameObject go = Go(name, item, typeof(UISprite), typeof(BoxCollider), type);
-        go.transform.localPosition = new Vector3(x, 0, 0);
-        Go("Tip", go.transform);
-        type.GetField("Fx")?.SetValue(go.GetComponent(type), Go("Fx", go.transform));
-        if (go.GetComponent<Perfume>() is Perfume pf) { pf.FxArray = new[] { Go("Fx0", go.transform), Go("Fx1", go.transform), Go("Fx2", go.transform) }; pf.fx = Go("Fx3", go.transform); }
-        return go;
-    }
-
-    static Transform Carousel(string name, Transform parent, GameObject[] items, string dots)
-    {
-        Transform t = Go(name, parent, typeof(UICenterOnChild)).transform;
-        for (int i = 0; i < items.Length; i++) items[i].transform.parent = t;
-        Transform d = Go(dots, parent).transform;
-        for (int i = 0; i < items.Length; i++) Go("Sprite_2", Go("Dot" + i, d).transform);
-        return t;
-    }
-
-    /// Registers the panel prefab (inactive, as an asset) with everything the panel and its tools look up.
-    static void RegisterPrefab()
-    {
-        var root = new GameObject("HairdressingPanel");
-        root.SetActive(false);
-        var p = root.AddComponent<HairdressingPanel>();
-        Transform r = root.transform;
-        Transform ch = p.mCharacter = Go("Character", r, typeof(UISprite), typeof(TweenPosition)).transform;
-        var hair = Add<DryController>("Hair", ch, typeof(UISprite));
-        hair.mBubbleParent = Go("Bubbles", hair.transform);
-        for (int i = 0; i < 3; i++) Bubble(hair.mBubbleParent.transform, -0.3f + 0.3f * i, 0.5f);
-        hair.mDryRun = Go("DryRun", hair.transform); hair.mDryRunEnd = Go("DryRunEnd", hair.transform); hair.mTowelOnHair = Go("TowelOnHair", hair.transform);
-        hair.mWaterRun = Go("WaterRun", hair.transform, typeof(UISprite), typeof(PlaySequenceFrame));
-        hair.mWaterRun.SetActive(false);
-        Go("HuanZhuangHair", hair.transform).SetActive(false);
-        var eyes = Add<EyeController>("Eyes", ch);
-        eyes.mMeiTong = Add<UISprite>("MeiTong", eyes.transform); eyes.mJieMao = Add<UISprite>("JieMao", eyes.transform);
-        eyes.FxArray = new[] { Go("Fx", eyes.transform) }; eyes.MeiMaoFx = Go("MeiMaoFx", eyes.transform);
-        eyes.lipstickFx = Go("LipstickFx", eyes.transform); eyes.blusherFx = new[] { Go("BlusherFx", eyes.transform) };
-        At(Go("Lift", eyes.transform), -0.15f, 0.2f); At(Go("Right", eyes.transform), 0.15f, 0.2f);
-        var brow = Add<BrowController>("Brow", ch);
-        brow.RedundantBrowParent = Go("Redundant", brow.transform).transform;
-        At(Go("RedundantBrow", brow.RedundantBrowParent, typeof(UISprite), typeof(RedundantBrow)), 0, 0.3f);
-        Transform pimple = At(Go("Pimple", Go("Pimples", ch, typeof(PimpleController)).transform, typeof(Pimple)), 0, 0).transform;
-        Go("Stage1", pimple, typeof(UISprite)); Go("Stage2", pimple, typeof(UISprite)).SetActive(false);
-        p.mZangLiang = Go("ZangLian", ch, typeof(UISprite));
-        Go("CloseEyes", ch).SetActive(false);
-        p.mFaceWashBubbleParent = Go("FaceBubbles", r).transform;
-        // Face bubbles wait in the ShowerHead state: face wash may raise them, the panel's hide and rinse pass them by.
-        foreach (float x in new[] { -0.2f, 0.2f }) Bubble(p.mFaceWashBubbleParent, x, 0f).GetComponent<BubbleStatus>().type = StatusType.ShowerHead;
-        p.mWater = Go("Water", r); p.mWater.SetActive(false);
-        p.mSetPanel = Button("SetButton", r); p.mHomeButton = Button("HomeButton", r);
-        p.mLeftButton = Button("LeftButton", r); p.mRightButton = Button("RightButton", r); p.mGoToMaskup = Button("GoToButton", r);
-        p.mDragItemParent = Go("DragLayer", r).transform;
-        p.mEyelash = Add<UISprite>("Eyelash", r); p.mLipstick = Add<UISprite>("Lipstick", r);
-        p.YanXianKuang = Go("YanXianKuang", r); p.YanYingKuang = Go("YanYingKuang", r); p.SaiHongKuang = Go("SaiHongKuang", r);
-
-        p.mHairdressing = At(Go("Hairdressing", r), 0, -0.75f);
-        var salon = SalonTools.Select((tools, i) =>
-        {
-            GameObject item = Go("Tool" + i, p.mHairdressing.transform);
-            for (int k = 0; k < tools.Length; k++) Tool(item.transform, tools[k], -0.2f + 0.4f * k);
-            return item;
-        }).ToArray();
-        Tool(salon[6].transform, "FruitEyePatch", 0.2f);
-        p.mToolParent = Carousel("Tools", p.mHairdressing.transform, salon, "Dots");
-        p.mDianParent = p.mHairdressing.transform.Find("Dots");
-
-        p.mMakeup = At(Go("Makeup", r), 0, -0.75f);
-        string[][] makeup = { new string[0], new[] { "EyeLiner" }, new[] { "Brow", "XieZhuangMian" }, new[] { "Eyelash" }, new[] { "EyeShadow" }, new[] { "Blusher" }, new[] { "Lipstick" }, new[] { "Lipstick" } };
-        var mk = makeup.Select((tools, i) =>
-        {
-            GameObject item = Go(((ToolType_M)i).ToString(), p.mMakeup.transform);
-            for (int k = 0; k < tools.Length; k++) Tool(item.transform, tools[k], -0.2f + 0.4f * k);
-            return item;
-        }).ToArray();
-        Button("Button", mk[0].transform);
-        mk[6].GetComponentInChildren<Lipstick>(true).Type = MaskTextureType.LipstickMaskTexture_0;
-        mk[7].GetComponentInChildren<Lipstick>(true).Type = MaskTextureType.LipstickMaskTexture_1;
-        p.mToolParent_M = Carousel("Tools_M", p.mMakeup.transform, mk, "Dots_M");
-        p.mDianParent_M = p.mMakeup.transform.Find("Dots_M");
-        p.mYiChu = Go("YiChu", p.mMakeup.transform, typeof(TweenPosition));
-        Go("ScrollView", p.mYiChu.transform, typeof(UIPanel), typeof(UIScrollView));
-        var grids = new (ToolType_M, Type)[] { (ToolType_M.MeiTong, typeof(MeiTongItem)), (ToolType_M.YanYing, typeof(EyeLinerItem)), (ToolType_M.brow, typeof(BrowItem)),
-            (ToolType_M.eyelash, typeof(EyelashItm)), (ToolType_M.eye_shadow, typeof(EyeShadowItem)), (ToolType_M.blusher, typeof(BlusherItem)) };
-        foreach (var (kind, script) in grids)
-        {
-            GameObject item = Button("Item", Go(kind.ToString(), p.mYiChu.transform, typeof(UIGrid), typeof(TweenPosition)).transform);
-            item.AddComponent(script);
-            Go("DiKuang", item.transform, typeof(UISprite));
-            Go("AdLock", item.transform, typeof(UISprite), typeof(AdLock)).SetActive(false);
-            item.SetActive(false);
-        }
-
-        // One pixel of a 128-pixel mask is one screen pixel: the mask layer is scaled to the camera (size 1 over 1920 px).
-        p.mMaskTextureController = Add<MaskTextureController>("Masks", r);
-        p.mMaskTextureController.transform.localScale = Vector3.one / 960f;
-        var tex = new Texture2D(128, 128);
-        tex.SetPixels(Enumerable.Repeat(Orig, 128 * 128).ToArray());
-        foreach (MaskTextureType m in Enum.GetValues(typeof(MaskTextureType)))
-            if (m != MaskTextureType.None)
-            {
-                var ui = Add<UITexture>(m.ToString(), p.mMaskTextureController.transform, typeof(ChangeTexturePixel));
-                ui.width = ui.height = 128; ui.mainTexture = tex;
-                ui.GetComponent<ChangeTexturePixel>().Type = m;
-            }
-        EngineHost.RegisterResource("Hairdressing/HairdressingPanel", root);
-    }
 
     static HairdressingPanel Open(bool makeup = false)
     {
         World.Fresh();
         LaunchScene.Build();
-        RegisterPrefab();
         EngineHost.Frame();
         if (makeup) HairdressingController.Instance.ShowMakeup(true); else HairdressingController.Instance.ShowHairdressingPanel();
         EngineHost.Run(1.5f);
@@ -162,7 +35,7 @@ public class HairSalonMakeupTests
     {
         Vector3 last = Screen(Pos(tool));
         EngineHost.SetMouse(last, true); EngineHost.Frame();
-        tool.SendMessage("OnDragStart");
+        tool.SendMessage("OnDragStart", null);
         foreach (Vector3 w in points)
         {
             Vector3 s = Screen(w);
@@ -177,7 +50,7 @@ public class HairSalonMakeupTests
     static void Release(GameObject tool)
     {
         EngineHost.SetMouse(Input.mousePosition, false); EngineHost.Frame();
-        tool.SendMessage("OnDragEnd");
+        tool.SendMessage("OnDragEnd", null);
     }
 
     static void Step(GameObject arrow, int times = 1) { for (int i = 0; i < times; i++) Assert.True(UICamera.Click(arrow)); EngineHost.Frame(); }
@@ -261,7 +134,7 @@ public class HairSalonMakeupTests
             Assert.True(Called($"startLevel(enter_meir_{SalonLevels[i]})"));
             for (int d = 0; d < 8; d++) Assert.Equal(d == i, p.mDianParent.GetChild(d).Find("Sprite_2").gameObject.activeSelf);
             // The tool in the centred slot reports the same step as the level just started (child order = ToolType).
-            GameObject tool = ToolOf(SalonTools[i][0], i);
+            GameObject tool = p.mToolParent.GetChild(i).GetChild(0).gameObject;
             UICamera.Drag(tool, Pos(tool) + new Vector3(0, 0.05f, 0), 2);
             Assert.Equal($"TJCustomEvent(enter_meir_{SalonLevels[i]})", AndroidActivity.Calls.Last(c => c.StartsWith("TJCustomEvent(enter_meir_") && !c.EndsWith(",)")));
         }
@@ -306,7 +179,7 @@ public class HairSalonMakeupTests
 
         Step(p.mLeftButton, 2);
         Assert.Equal(ToolType.FaceWashOrShowerHead, p.mItemType);
-        var face = p.mFaceWashBubbleParent.GetComponentsInChildren<BubbleStatus>();
+        var face = p.mFaceWashBubbleParent.gameObject.GetComponentsInChildren<BubbleStatus>();
         Stroke(ToolOf("FaceWash", 2), true, Pos(face[0].gameObject));
         EngineHost.Run(0.5f);
         Assert.Equal(new[] { StatusType.Show, StatusType.ShowerHead }, face.Select(b => b.type));
@@ -371,7 +244,6 @@ public class HairSalonMakeupTests
         World.Fresh();
         AndroidActivity.AnswerFail = true;
         LaunchScene.Build();
-        RegisterPrefab();
         EngineHost.Frame();
         HairdressingController.Instance.ShowMakeup(true);
         EngineHost.Run(1.5f);
@@ -423,15 +295,6 @@ public class HairSalonMakeupTests
         Assert.False(p.mGoToMaskup.activeSelf);
         Assert.True(p.mCharacter.GetComponentInChildren<DryController>().mTowelOnHair.activeSelf);
 
-        var dress = new GameObject("ChangesClothesPanel");
-        dress.SetActive(false);
-        var cp = LaunchScene.Script<ChangesClothesPanel>(dress);
-        Go("Bg", dress.transform, typeof(UISprite));
-        cp.mClothesTypeGrid.gameObject.AddComponent<UICenterOnChild>(); cp.mClothesTypeGrid.gameObject.AddComponent<UIWrapContent>();
-        cp.mFigureContrller.girl = Go("girl", cp.mFigureContrller.transform); cp.mFigureContrller.body = Go("body", cp.mFigureContrller.transform);
-        foreach (GameObject fig in new[] { cp.mFigureContrller.girl, cp.mFigureContrller.body }) { Go("StartClothing", fig.transform); Go("Panel", fig.transform, typeof(UIPanel)); }
-        EngineHost.RegisterResource("ChangesClothes/ChangesClothesPanel", dress);
-
         Step(p.mLeftButton, 7);
         Assert.True(p.mGoToMaskup.activeSelf);
         Transform character = p.mCharacter;
@@ -441,7 +304,7 @@ public class HairSalonMakeupTests
         Assert.Null(HairdressingController.Instance.mHairdressingPanel);
         Assert.Equal(PanelType.ChangesClothes_Gril, GameController.Instance.mCurrentPanelType);
         Assert.Equal("Panel", character.parent.name);
-        Assert.Equal("girl", character.parent.parent.name);
+        Assert.Equal("Girl", character.parent.parent.name);
         Assert.Equal(0.45f, character.GetComponent<UISprite>().fillAmount, 3);
         Assert.True(character.GetComponentInChildren<DryController>().transform.Find("HuanZhuangHair").gameObject.activeSelf);
         NoErrors();

@@ -79,18 +79,6 @@ public class LaunchSceneTests
         Assert.True(EngineHost.QuitRequested);
     }
 
-    static GameObject RegisterPetPrefab()
-    {
-        var go = new GameObject("PetPanel");
-        var pet = go.AddComponent<PetPanel>();
-        pet.mHomeButton = LaunchScene.Make("mHomeButton", go.transform, typeof(BoxCollider));
-        pet.mGotoButton = LaunchScene.Make("mGotoButton", go.transform, typeof(BoxCollider));
-        pet.mItemTypeButton = LaunchScene.Make("mItemTypeButton", go.transform).transform;
-        pet.mGridParent = LaunchScene.Make("mGridParent", go.transform).transform;
-        EngineHost.RegisterResource("Pet/PetPanel", go);
-        return go;
-    }
-
     [Fact]
     public void Job4_MenuBadgesFollowAdsWeddingOfferPlaysAdModeGoesThroughCoverAndBack()
     {
@@ -103,7 +91,7 @@ public class LaunchSceneTests
         Assert.False(F("MainPanel/mWeddingButton/Ad").activeSelf);
         Assert.Equal(PanelType.MainPanel, Panel);
 
-        GameObject prefab = RegisterPetPrefab();
+        GameObject prefab = Resources.Load<GameObject>("Pet/PetPanel");
         Click("MainPanel/mPetButton");
         Assert.True(On("LoadingPanel/mTP"));
         EngineHost.Run(0.1f);

@@ -11,103 +11,20 @@ public class PetRoomTests
 {
     const string Idle = "daijihuxidoueryaowei";
 
-    static GameObject M(string name, Transform parent, float x, float y, params Type[] types)
-    {
-        GameObject go = LaunchScene.Make(name, parent, types);
-        go.transform.localPosition = new Vector3(x, y, 0);
-        return go;
-    }
-
-    // An item in its own slot of a grid (items snap back to localPosition zero, i.e. their slot).
-    static T Item<T>(Transform grid, string name, float x) where T : Component =>
-        M(name, M("Slot" + name, grid, x, 0).transform, 0, 0, typeof(UISprite), typeof(BoxCollider), typeof(T)).GetComponent<T>();
-
-    static GameObject Fx(Component owner) { GameObject fx = M("Fx", owner.transform, 0, 0); fx.SetActive(false); return fx; }
-
-    static T Tween<T>(GameObject go) where T : UITweener { T t = go.AddComponent<T>(); t.enabled = false; return t; }
-
-    // The prefab Pet/PetPanel: tabs and grids named after PetItemType, the cat with mouth, effect, bubbles and toy target.
-    static void PetPrefab()
-    {
-        var root = new GameObject("PetPanel");
-        EngineHost.RegisterResource("Pet/PetPanel", root);
-        var panel = root.AddComponent<PetPanel>();
-        panel.mHomeButton = M("mHomeButton", root.transform, 0, 0, typeof(UISprite), typeof(BoxCollider));
-        panel.mGotoButton = M("mGotoButton", root.transform, 0, 0, typeof(UISprite), typeof(BoxCollider));
-        panel.mItemTypeButton = M("mItemTypeButton", root.transform, 0, 0).transform;
-        panel.mGridParent = M("mGridParent", root.transform, 0, -0.6f).transform;
-        M("GameObject", panel.mGridParent, 0, 0);
-        foreach (string type in Enum.GetNames(typeof(PetItemType)))
-        {
-            M(type, panel.mItemTypeButton, 0, 0, typeof(UISprite), typeof(BoxCollider));
-            M(type, panel.mGridParent, 0, 0, type == "Feed" ? new[] { typeof(UIGrid) } : new Type[0]);
-        }
-        Transform grid(PetItemType t) => panel.mGridParent.Find(t.ToString());
-
-        var mao = M("Mao", root.transform, 0, 0).AddComponent<MaoController>();
-        panel.mMaoController = mao;
-        mao.mao = M("Spine", mao.transform, 0, 0, typeof(SkeletonAnimation)).GetComponent<SkeletonAnimation>();
-        mao.mZui = M("mZui", mao.transform, 0.2f, 0.3f).transform;
-        mao.fxAiXin = Fx(mao);
-        mao.mBubbleParent = M("mBubbleParent", mao.transform, 0, 0);
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject b = M("Bubble" + i, mao.mBubbleParent.transform, -0.3f + 0.4f * i, 0.2f, typeof(UISprite), typeof(BubbleStatus));
-            b.transform.localScale = Vector3.zero;
-            Tween<TweenAlpha>(b);
-            Tween<TweenPosition>(b).duration = 0.5f;
-            var ts = Tween<TweenScale>(b);
-            ts.from = Vector3.zero;
-            ts.to = Vector3.one;
-        }
-
-        Tween<TweenAlpha>(Item<FeedItem>(grid(PetItemType.Feed), "Food", 0).gameObject).to = 0;
-        var locked = Item<FeedItem>(grid(PetItemType.Feed), "Cake", 0);
-        Tween<TweenAlpha>(locked.gameObject).to = 0;
-        M("Ad", locked.transform, 0, 0, typeof(UISprite), typeof(AdLock), typeof(PetClickAd)).GetComponent<PetClickAd>().type = PetItemType.Feed;
-
-        var clean = grid(PetItemType.Clean);
-        var shampoo = Item<PetShampoo>(clean, "Shampoo", -0.4f);
-        shampoo.Fx = Fx(shampoo);
-        Item<PetShuaZi>(clean, "Brush", 0.3f);
-        var shower = Item<PetShowerHead>(clean, "Shower", -0.3f);
-        M("Water", shower.transform, 0, 0.1f);
-        shower.Fx = Fx(shower);
-        var dryer = Item<PetHairDryer>(clean, "Dryer", 0);
-        dryer.Fx = Fx(dryer);
-
-        Item<DressUpItem>(grid(PetItemType.DressUp), "Hat", 0).GetComponent<UISprite>().spriteName = "hat";
-        var toy = Item<PetPlayItem>(grid(PetItemType.Play), "Ball", 0);
-        Tween<TweenPosition>(toy.gameObject);
-        toy.mParent = toy.transform.parent;
-        toy.mTarget = M("mTarget", mao.transform, -0.2f, 0.5f).transform;
-    }
-
-    static void WeddingPrefab()
-    {
-        var root = new GameObject("WeddingPanel");
-        EngineHost.RegisterResource("Wedding/WeddingPanel", root);
-        var w = LaunchScene.Script<WeddingPanel>(root);
-        foreach (UISprite s in new[] { w.mArch, w.mColumn, w.mCarpet }) LaunchScene.Make("Button", s.transform, typeof(UISprite), typeof(BoxCollider));
-        LaunchScene.Make("Ad", w.mCarpet.transform.Find("Button"), typeof(UISprite));
-        LaunchScene.Make("Start", w.mGirl.transform);
-        LaunchScene.Make("Start", w.mBoy.transform);
-    }
-
-    // Launch scene, both prefabs, then the pet room opened by its controller (the cat starts idle, as its art does).
-    static PetPanel Open(bool adReady = false)
+    // Launch scene, then the pet room opened by its controller (its prefab comes from the start program); a dress-up screen first if asked.
+    static PetPanel Open(bool adReady = false, bool afterDressUp = false)
     {
         World.Fresh();
         LaunchScene.Build();
         EngineHost.Frame();
-        PetPrefab();
-        WeddingPrefab();
         ADManager.Instance.isDjAdReady = adReady;
+        if (afterDressUp)
+        {
+            Singleton<ChangesClothesController>.Instance.ShowPanel(false);
+        }
         Singleton<PetController>.Instance.ShowPanel();
-        PetPanel panel = Singleton<PetController>.Instance.mPetPanel;
-        panel.mMaoController.mao.state.SetAnimation(0, Idle, true);
         EngineHost.Frame();
-        return panel;
+        return Singleton<PetController>.Instance.mPetPanel;
     }
 
     static GameObject Find(PetPanel p, string path) => p.transform.Find(path).gameObject;
@@ -230,7 +147,7 @@ public class PetRoomTests
         foreach (string tool in new[] { "Dryer", "Shampoo" })
         {
             GameObject go = Find(p, "mGridParent/Clean/Slot" + tool + "/" + tool), fx = go.transform.Find("Fx").gameObject;
-            go.SendMessage("OnDragStart");
+            go.SendMessage("OnDragStart", null);
             Assert.True(fx.activeSelf);
             UICamera.Drag(go, bubble);
             Assert.False(fx.activeSelf);
@@ -297,15 +214,9 @@ public class PetRoomTests
         Assert.Equal(1, Calls("TJCustomEvent(enter_mao_1,)"));
         Assert.Equal(1, Calls("TJCustomEvent(enter_mao,)"));
 
-        p = Open();
-        var dress = LaunchScene.Make("ChangesClothesPanel", LaunchScene.UIRoot.transform);
-        dress.SetActive(false);
-        var figure = LaunchScene.Make("Figure", dress.transform).AddComponent<FigureContrller>();
-        GameObject girl = LaunchScene.Make("Girl", figure.transform), boy = LaunchScene.Make("Body", figure.transform);
-        for (int i = 0; i < 3; i++) { LaunchScene.Make("C" + i, boy.transform); if (i < 2) LaunchScene.Make("C" + i, girl.transform); }
-        var cc = dress.AddComponent<ChangesClothesPanel>();
-        cc.mFigureContrller = figure;
-        Singleton<ChangesClothesController>.Instance.mChangesClothesPanel = cc;
+        p = Open(afterDressUp: true);
+        ChangesClothesPanel dress = Singleton<ChangesClothesController>.Instance.mChangesClothesPanel;
+        GameObject girl = dress.mFigureContrller.girl, boy = dress.mFigureContrller.body;
         Assert.True(UICamera.Click(p.mGotoButton));
         EngineHost.Run(0.3f);
         Assert.True(p == null && dress == null);
