@@ -61,36 +61,53 @@ public class HairSalonMakeupTests
     static bool Called(string call) => AndroidActivity.Calls.Contains(call);
     static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, l => l.Contains("Exception") || l.Contains("rror"));
 
+    // As the start program's drag: from the tool onto the target object, held a while, then a frame.
+    static void DragOnto(GameObject tool, Component target, float hold = 0)
+    {
+        UICamera.Drag(tool, Pos(target.gameObject), 5, hold);
+        EngineHost.Frame();
+    }
+
     [Fact]
-    public void SalonJob_WashDryPerfumeThenOnToMakeup()
+    public void SalonJob_WashDryTreatTheFacePerfumeThenOnToMakeup()
     {
         var p = Open();
         var hair = p.mCharacter.GetComponentInChildren<DryController>();
         Assert.True(p.mHairdressing.activeSelf); Assert.False(p.mMakeup.activeSelf);
-        Assert.Equal("Hair_1", hair.GetComponent<UISprite>().spriteName);
         Assert.True(Called("startLevel(enter_meir)") && Called("startLevel(enter_meir_1)"));
-        var bubbles = hair.mBubbleParent.GetComponentsInChildren<BubbleStatus>();
-        Stroke(ToolOf("Shampoo", 0), true, Pos(bubbles[0].gameObject), Pos(bubbles[1].gameObject));
+        Transform bubble = hair.mBubbleParent.transform.GetChild(0);
+        DragOnto(ToolOf("Shampoo", 0), bubble);
         Assert.True(hair.GetBubbleStatus());
-        GameObject shower = ToolOf("ShowerHead", 0);
-        Stroke(shower, false, Pos(bubbles[0].gameObject), Pos(bubbles[1].gameObject), Vector3.zero);
+        DragOnto(ToolOf("ShowerHead", 0), bubble);
         Assert.False(hair.GetBubbleStatus());
-        Assert.True(hair.mWaterRun.activeSelf);
-        Release(shower);
         Step(p.mLeftButton);
-        Assert.Equal(ToolType.TowelOrHairDryer, p.mItemType);
-        Stroke(ToolOf("Towel", 1), true, Vector3.zero);
+        DragOnto(ToolOf("Towel", 1), hair);
         Assert.True(hair.mTowelOnHair.activeSelf);
-        Stroke(ToolOf("HairDryer", 1), true, Vector3.zero);
+        DragOnto(ToolOf("HairDryer", 1), hair);
         Assert.True(hair.mDryRunEnd.activeSelf); Assert.False(hair.mTowelOnHair.activeSelf);
-        Step(p.mLeftButton, 6);
+        Step(p.mLeftButton);
+        Transform face = p.mFaceWashBubbleParent.GetChild(0);
+        DragOnto(ToolOf("FaceWash", 2), face);
+        EngineHost.Run(0.5f);
+        Assert.True(p.GetBubbleStatus());
+        DragOnto(ToolOf("ShowerHead", 2), face);
+        Assert.False(p.GetBubbleStatus());
+        Step(p.mLeftButton);
+        Transform pimple = p.mCharacter.GetComponentInChildren<Pimple>().transform;
+        DragOnto(ToolOf("PimplePin", 3), pimple);
+        EngineHost.Run(0.5f);
+        Assert.False(pimple.GetChild(0).gameObject.activeSelf); Assert.True(pimple.GetChild(1).gameObject.activeSelf);
+        DragOnto(ToolOf("Ointment", 3), pimple);
+        EngineHost.Run(0.5f);
+        Assert.False(pimple.GetChild(1).gameObject.activeSelf);
+        Step(p.mLeftButton, 4);
         Assert.Equal(ToolType.Perfume, p.mItemType);
         Assert.False(p.mGoToMaskup.activeSelf);
-        GameObject perfume = ToolOf("Perfume", 7);
-        Stroke(perfume, false, Vector3.zero);
-        EngineHost.Run(2f);
-        Release(perfume);
+        DragOnto(ToolOf("Perfume", 7), p.mCharacter, 2f);
         Assert.True(p.mGoToMaskup.activeSelf);
+        Assert.True(UICamera.Click(p.mGoToMaskup));
+        EngineHost.Run(0.5f);
+        Assert.True(p.mMakeup.activeSelf); Assert.False(p.mHairdressing.activeSelf);
         NoErrors();
     }
 
