@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine (a host, not rebuilt): Transform hierarchy with local/world conversions.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [System.NonSerialized] internal Transform parentT;
         [System.NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -15,7 +14,6 @@ namespace UnityEngine
         public Transform parent { get => parentT; set => SetParent(value, true); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         public void SetParent(Transform p) => SetParent(p, true);
