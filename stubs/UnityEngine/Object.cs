@@ -78,8 +78,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, isAsset;
-        public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
 

@@ -262,7 +262,7 @@ namespace UnityEngine
         }
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
-            var g = new GameObject(src.name, (Transform)World.NewComponent(src.transform.GetType(), null)) { active = src.active, tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name, (Transform)World.NewComponent(src.transform.GetType(), null)) { active = src.active };
             map[src] = g; map[src.transform] = g.transform;
             foreach (var c in src.components.Skip(1)) if (!c.destroyed) { var n = World.NewComponent(c.GetType(), g); g.components.Add(n); map[c] = n; }
             foreach (var ch in src.transform.children)
