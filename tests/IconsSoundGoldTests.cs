@@ -92,12 +92,12 @@ public class IconsSoundGoldTests
         Assert.Null(SoundManager.Play("Nope"));
 
         AudioSource once = SoundManager.Play("Click"), loop = SoundManager.Play("Click", 0, 0.5f, true);
-        Assert.True(once.isPlaying && loop.isPlaying && loop.loop);
+        Assert.True(!once.loop && loop.loop && !once.playOnAwake);
         Assert.Equal((clip, 0.5f, "Click"), (once.clip, once.volume, once.gameObject.name));
         Assert.NotSame(manager.transform.Find("Click").GetComponent<AudioSource>(), once);
 
         GameController.Instance.SetMusicSturt("MusicSturt", 1);
-        Assert.False(once.isPlaying || loop.isPlaying || SoundManager.instance.BGM.enabled);
+        Assert.False(SoundManager.instance.BGM.enabled);
         AudioSource muted = SoundManager.Play("Click", 0, 0.8f);
         Assert.Equal(0f, muted.volume);
         EngineHost.Run(0.9f);

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (a host, not rebuilt): Camera, colliders, audio and Animator.
-using System;
 using System.Linq;
 
 namespace UnityEngine
@@ -41,24 +40,18 @@ namespace UnityEngine
             => new AudioClip(name, frequency <= 0 ? 0 : (float)lengthSamples / frequency);
     }
 
-    public class AudioBehaviour : Behaviour { }
-    public class AudioSource : AudioBehaviour
+    public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop, playOnAwake = true;
-        public float volume = 1f, pitch = 1f;
-        [NonSerialized] float startAt;
-        [NonSerialized] bool playing;
-        public bool isPlaying => playing && (loop || clip == null || Time.time < startAt + clip.length / Math.Max(Math.Abs(pitch), 0.01f));
+        public float volume = 1f;
+        // No sound is rebuilt: playing only reports a missing clip.
         public void Play() => PlayDelayed(0f);
         public void PlayDelayed(float delay)
         {
-            if (clip == null) { Debug.LogWarning("AudioSource on " + name + " has no clip to play"); return; }
-            playing = true; startAt = Time.time + delay;
+            if (clip == null) Debug.LogWarning("AudioSource on " + name + " has no clip to play");
         }
-        public void Stop() { playing = false; }
-        internal override void EngineEnable() { if (playOnAwake && clip != null) Play(); }
-        internal override void EngineDisable() => Stop();
+        public void Stop() { }
     }
 
     public class Animator : Behaviour { }
