@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, RGB565 = 7, DXT1 = 10, ETC_RGB4 = 34 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public class Texture : Object
     {
@@ -57,7 +57,7 @@ namespace UnityEngine
                 }
             return data;
         }
-        bool HasAlpha => format != TextureFormat.RGB24 && format != TextureFormat.RGB565 && format != TextureFormat.DXT1 && format != TextureFormat.ETC_RGB4;
+        bool HasAlpha => format != TextureFormat.RGB24;
         public byte[] EncodeToPNG()
         {
             int comps = HasAlpha ? 4 : 3;
