@@ -156,7 +156,7 @@ public class LibraryTests
         Assert.Equal(bundle, done[0].bytes);
         Assert.DoesNotContain(EngineHost.RootObjects, g => g.name == "ABLoader");
         Assert.True(PlayerPrefs.HasKey("LoadedCfg_2.5_7"));
-        Assert.True(Caching.IsVersionCached(url, 3));
+        Assert.True(WWW.LoadFromCacheOrDownload(url, 3).isDone);
 
         Load();
         RunUntil(() => done.Count == 2);

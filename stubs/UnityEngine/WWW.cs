@@ -31,7 +31,6 @@ namespace UnityEngine
         Texture2D tex;
         AssetBundle bundle;
         public string url { get; }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, (HttpContent)null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.Content(), null) { }
@@ -56,7 +55,6 @@ namespace UnityEngine
                 using var req = new HttpRequestMessage(post == null ? HttpMethod.Get : HttpMethod.Post, url) { Content = post };
                 if (headers != null) foreach (var h in headers) if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value)) post?.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 using var resp = await http.SendAsync(req, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
-                foreach (var h in resp.Headers.Concat(resp.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                 long? length = resp.Content.Headers.ContentLength;
                 using var stream = await resp.Content.ReadAsStreamAsync().ConfigureAwait(false);
                 var ms = new MemoryStream();
@@ -100,8 +98,7 @@ namespace UnityEngine
 
         internal static string CacheDir => Path.Combine(Application.persistentDataPath, "UnityCache");
         static string CacheFile(string url, int version) => Path.Combine(CacheDir, Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(url))) + "_" + version);
-        public static WWW LoadFromCacheOrDownload(string url, int version) => LoadFromCacheOrDownload(url, version, 0u);
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
+        public static WWW LoadFromCacheOrDownload(string url, int version)
         {
             var file = CacheFile(url, version);
             if (File.Exists(file)) return new WWW(url, File.ReadAllBytes(file), true);
@@ -125,7 +122,6 @@ namespace UnityEngine
 
     public static class Caching
     {
-        public static bool IsVersionCached(string url, int version) => File.Exists(Path.Combine(WWW.CacheDir, Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(url))) + "_" + version));
         public static bool ClearCache()
         {
             try { if (Directory.Exists(WWW.CacheDir)) Directory.Delete(WWW.CacheDir, true); return true; }
