@@ -137,7 +137,7 @@ public class AdsRewardsTests
         var wins = draws.Where(d => d != DrawCardAwardType.XieXieCanYu).ToList();
         Assert.Equal(wins.Count, wins.Distinct().Count());
 
-        PlayerPrefs.DeleteAll();
+        foreach (string key in awards.Select(a => a.ToString()).Append("BiZhong")) PlayerPrefs.DeleteKey(key);
         Click("DrawCardPanel/mCloseButton");
         Click("MainPanel/mDrawCardAd");
         Assert.Equal(2, Spin());
