@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (a host, not rebuilt): UnityEngine.Events, UnityEngine.EventSystems.UIBehaviour and the
-// few UnityEngine.UI components the game uses (Button with onClick, Image with a sprite).
+// Stand-in for the Unity engine (a host, not rebuilt): UnityEngine.Events and the few UnityEngine.UI components
+// the game uses (Button with onClick, Image with a sprite).
 using System;
 using System.Collections.Generic;
 
@@ -7,9 +7,8 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public abstract class UnityEventBase { }
     [Serializable]
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         [NonSerialized] readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
@@ -17,36 +16,24 @@ namespace UnityEngine.Events
     }
 }
 
-namespace UnityEngine.EventSystems
-{
-    public abstract class UIBehaviour : MonoBehaviour { }
-}
-
 namespace UnityEngine.UI
 {
     using UnityEngine.Events;
-    using UnityEngine.EventSystems;
 
     [RequireComponent(typeof(RectTransform))]
-    public abstract class Graphic : UIBehaviour { }
-    public abstract class MaskableGraphic : Graphic { }
-    public class Image : MaskableGraphic
+    public class Image : MonoBehaviour
     {
         public Sprite sprite;
     }
 
     [RequireComponent(typeof(RectTransform))]
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable = true;
-        public bool IsInteractable() => interactable && isActiveAndEnabled;
-    }
+    public class Selectable : MonoBehaviour { }
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
-        public void Press() { if (IsInteractable()) m_OnClick.Invoke(); }
-        void OnClick() => Press();
+        // UICamera.Click sends OnClick; an enabled button then runs its listeners.
+        void OnClick() { if (isActiveAndEnabled) m_OnClick.Invoke(); }
     }
 }
