@@ -23,7 +23,7 @@ public class EventDelegate
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
+    public enum Style { Once }
 
     public AnimationCurve animationCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
     public Style style = Style.Once;
@@ -38,17 +38,7 @@ public abstract class UITweener : MonoBehaviour
     {
         float step = duration > 0f ? Time.deltaTime / duration : 1000f;
         mFactor += mDirection * step;
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-            else if (mFactor < 0f) mFactor += Mathf.Ceil(-mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mDirection = -mDirection; }
-            else if (mFactor < 0f) { mFactor = -mFactor - Mathf.Floor(-mFactor); mDirection = -mDirection; }
-        }
-        if (style == Style.Once && (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f))
+        if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f)
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
