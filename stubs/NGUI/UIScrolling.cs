@@ -29,10 +29,6 @@ public class UIGrid : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical }
-
-    public Movement movement = Movement.Horizontal;
-
     UIPanel mPanel;
     Vector3 mStartPosition;
     Vector2 mStartClip;
@@ -45,10 +41,10 @@ public class UIScrollView : MonoBehaviour
         mStartClip = panel != null ? panel.clipOffset : Vector2.zero;
     }
 
+    // The content moves sideways only.
     public Vector3 Restrict(Vector3 v)
     {
-        if (movement == Movement.Horizontal) v.y = 0f;
-        else if (movement == Movement.Vertical) v.x = 0f;
+        v.y = 0f;
         v.z = 0f;
         return v;
     }
@@ -137,17 +133,15 @@ public class UIWrapContent : MonoBehaviour
 {
     public int itemSize = 100;
 
-    // Lines the active children up by itemSize along the scroll view's direction.
+    // Lines the active children up in one row, itemSize apart.
     public virtual void Start()
     {
-        UIScrollView view = NGUITools.FindInParents<UIScrollView>(transform);
-        bool vertical = view != null && view.movement == UIScrollView.Movement.Vertical;
         int n = 0;
         for (int i = 0; i < transform.childCount; i++)
         {
             Transform t = transform.GetChild(i);
             if (!t.gameObject.activeSelf) continue;
-            t.localPosition = vertical ? new Vector3(0f, -n * itemSize, t.localPosition.z) : new Vector3(n * itemSize, 0f, t.localPosition.z);
+            t.localPosition = new Vector3(n * itemSize, 0f, t.localPosition.z);
             n++;
         }
     }
