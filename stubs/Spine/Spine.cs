@@ -43,21 +43,19 @@ namespace Spine
     public class Skeleton
     {
         public SkeletonData data;
-        public int setupPoseCount;
         internal object owner;
 
         public Skeleton(SkeletonData data) { this.data = data; }
 
-        // No bones without the art; the reset is only counted.
-        public void SetToSetupPose() { setupPoseCount++; }
+        // No bones without the art, so nothing to reset.
+        public void SetToSetupPose() { }
     }
 
     public class TrackEntry
     {
         public Animation Animation { get; internal set; }
-        public bool Loop;
-        public float TrackTime;
-        internal bool completed;
+        internal bool loop, completed;
+        internal float time;
     }
 
     public class AnimationState
@@ -77,7 +75,7 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             while (tracks.Count <= trackIndex) tracks.Add(null);
-            TrackEntry entry = new TrackEntry { Animation = Data.FindAnimation(animationName), Loop = loop };
+            TrackEntry entry = new TrackEntry { Animation = Data.FindAnimation(animationName), loop = loop };
             tracks[trackIndex] = entry;
             return entry;
         }
@@ -93,8 +91,8 @@ namespace Spine
             {
                 TrackEntry entry = tracks[i];
                 if (entry == null) continue;
-                entry.TrackTime += delta;
-                if (entry.Loop || entry.completed || entry.TrackTime < entry.Animation.duration) continue;
+                entry.time += delta;
+                if (entry.loop || entry.completed || entry.time < entry.Animation.duration) continue;
                 entry.completed = true;
                 if (Complete != null) Complete(entry);
             }
@@ -123,7 +121,6 @@ namespace Spine.Unity
     public class SkeletonAnimation : SkeletonRenderer
     {
         public AnimationState state;
-        public float timeScale = 1f;
 
         protected override bool HasOwnRuntime() { return base.HasOwnRuntime() && state != null && state.owner == this; }
 
@@ -133,6 +130,6 @@ namespace Spine.Unity
             state = new AnimationState(skeleton.data) { owner = this };
         }
 
-        void Update() { if (state != null) state.Update(Time.deltaTime * timeScale); }
+        void Update() { if (state != null) state.Update(Time.deltaTime); }
     }
 }
