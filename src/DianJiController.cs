@@ -18,7 +18,7 @@ public class DianJiController : Singleton<DianJiController>
     /// <param name="pos">特效的坐标</param>
     public void GetDianJiGO(Vector3 pos)
     {
-        // Every game button calls this first, so this is where any button click is posted.
+        // A tap that shows the effect is posted as a button click, which the novice guide listens for.
         SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.ClickButtonEvent, null);
         if (mDianJiPool.Count > 0)
         {
