@@ -46,7 +46,6 @@ namespace UnityEngine
         public bool loop, playOnAwake = true;
         public float volume = 1f;
         // No sound is rebuilt: playing only reports a missing clip.
-        public void Play() => PlayDelayed(0f);
         public void PlayDelayed(float delay)
         {
             if (clip == null) Debug.LogWarning("AudioSource on " + name + " has no clip to play");
