@@ -57,9 +57,8 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static int frameCount { get; private set; }
-        public static float timeScale = 1f;
-        internal static void Reset() { time = deltaTime = 0; frameCount = 0; timeScale = 1f; }
-        internal static void Advance(float dt) { frameCount++; deltaTime = dt * timeScale; time += deltaTime; }
+        internal static void Reset() { time = deltaTime = 0; frameCount = 0; }
+        internal static void Advance(float dt) { frameCount++; deltaTime = dt; time += deltaTime; }
     }
 
     public static class Input
