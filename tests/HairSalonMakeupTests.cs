@@ -126,7 +126,7 @@ public class HairSalonMakeupTests
         Step(p.mLeftButton);
         ClickItem(ToolType_M.YanYing, 0);
         Assert.Equal(MaskTextureType.YanYingMaskTexture_0, p.mMaskTextureController.CurrentType);
-        Stroke(ToolOf("EyeLiner", 1, true), true, new Vector3(0, -0.3f, 0), Vector3.zero);
+        DragOnto(ToolOf("EyeLiner", 1, true), Mask(MaskTextureType.YanYingMaskTexture_0));
         Assert.Equal(Orig, Px(MaskTextureType.YanYingMaskTexture_0, 64, 64));
         Step(p.mLeftButton, 6);
         Assert.Equal(ToolType_M.lipstick_2, p.mItemType_M);

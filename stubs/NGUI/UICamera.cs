@@ -64,8 +64,9 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
-    // Press on the object, OnDragStart, then one frame per step each with OnDrag(screen delta), a hold
-    // of holdSeconds at the end, then release with OnDragEnd and OnPress(false). A UIDragDropItem follows the pointer.
+    // Press on the object, OnDragStart, then one frame per step each with OnDrag(screen delta), a frame
+    // and a hold of holdSeconds resting at the end, then release with OnDragEnd and OnPress(false).
+    // A UIDragDropItem follows the pointer.
     public static void Drag(GameObject go, Vector3 toWorldPosition, int steps = 5, float holdSeconds = 0)
     {
         if (!CanReceive(go)) return;
@@ -83,6 +84,7 @@ public class UICamera : MonoBehaviour
             Send(go, "OnDrag", (Vector2)(next - last));
             last = next;
         }
+        EngineHost.Frame();
         if (holdSeconds > 0) EngineHost.Run(holdSeconds);
         Point(last, false);
         Send(go, "OnDragEnd");
