@@ -300,7 +300,7 @@ public static partial class LaunchScene
         {
             GameObject b = At(Make("Bubble" + i, mao.mBubbleParent.transform, typeof(UISprite), typeof(BubbleStatus)), -0.3f + 0.4f * i, 0.2f);
             b.transform.localScale = Vector3.zero;
-            Tween<TweenAlpha>(b, t => { });
+            Tween<TweenAlpha>(b);
             Tween<TweenPosition>(b, t => t.duration = 0.5f);
             Tween<TweenScale>(b, t => t.from = Vector3.zero);
         }
@@ -323,7 +323,7 @@ public static partial class LaunchScene
 
         PetItem<DressUpItem>(panel.mGridParent.Find("DressUp"), "Hat", 0).GetComponent<UISprite>().spriteName = "hat";
         var toy = PetItem<PetPlayItem>(panel.mGridParent.Find("Play"), "Ball", 0);
-        Tween<TweenPosition>(toy.gameObject, t => { });
+        Tween<TweenPosition>(toy.gameObject);
         toy.mParent = toy.transform.parent;
         toy.mTarget = At(Make("mTarget", mao.transform), -0.2f, 0.5f).transform;
     }

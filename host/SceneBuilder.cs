@@ -279,10 +279,13 @@ public static partial class LaunchScene
         return (Component)add.Invoke(go, null);
     }
 
-    static T Tween<T>(GameObject go, Action<T> set) where T : UITweener
+    static T Tween<T>(GameObject go, Action<T> set = null) where T : UITweener
     {
         T t = go.AddComponent<T>();
-        set(t);
+        if (set != null)
+        {
+            set(t);
+        }
         t.enabled = false;
         return t;
     }
