@@ -4,7 +4,6 @@ using Game;
 using Game.ChangesClothes;
 using Game.Hairdressing;
 using Game.Makeup;
-using SOLMEREN.Common.View;
 using UnityEngine;
 using Xunit;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Game.ChangesClothes;
 using Game.Hairdressing;
 using Game.Wedding;
-using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
