@@ -95,7 +95,7 @@ static class Program
         return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0;
     }
 
-    static GameObject Object(string path)
+    static GameObject FindObject(string path)
     {
         GameObject go = path == "" ? null : LaunchScene.Find(path);
         if (go == null)
@@ -112,7 +112,7 @@ static class Program
 
     static void Click(string path)
     {
-        GameObject go = Object(path);
+        GameObject go = FindObject(path);
         if (go == null)
         {
             return;
@@ -133,8 +133,8 @@ static class Program
             Console.WriteLine("  ! drag needs PATH ONTO [SECONDS]");
             return;
         }
-        GameObject go = Object(args[0]);
-        GameObject onto = go == null ? null : Object(args[1]);
+        GameObject go = FindObject(args[0]);
+        GameObject onto = go == null ? null : FindObject(args[1]);
         if (onto == null)
         {
             return;
