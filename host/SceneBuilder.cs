@@ -245,7 +245,7 @@ public static partial class LaunchScene
         {
             return Make(name, owner.transform);
         }
-        return Make(name, owner.transform, typeof(UISprite), typeof(BoxCollider));
+        return Button(name, owner.transform);
     }
 
     static GameObject NewRoot(string name)
