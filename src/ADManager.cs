@@ -83,8 +83,8 @@ public class ADManager : MonoBehaviour
     private bool _isGiftAdReady;
     private bool _isDjAdReady;
 	/// <summary>
-	/// AdLock waiting on a video. It is unlocked and cleared only when a video succeeds, so it must
-	/// be set before that success arrives.
+	/// AdLock waiting on a video. It is unlocked and cleared when a video succeeds, and only cleared
+	/// when a video fails, so it must be set before that reply arrives.
 	/// </summary>
 	[HideInInspector]
     public AdLock Item;
@@ -180,6 +180,7 @@ public class ADManager : MonoBehaviour
         Singleton<GiftBagController>.Instance.RemoveGrilCostumeAdEvent();
         Singleton<GiftBagController>.Instance.RemoveMakeupAdEvent();
         Singleton<GiftBagController>.Instance.RemoveWeddingAdEvent();
+        Item = null;
         SoundManager.SetAudioSourcePlay(true);
 
         if (CurrentAdname == "")

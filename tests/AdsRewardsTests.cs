@@ -249,6 +249,13 @@ public class AdsRewardsTests
         AdLock item = Item(list.transform, "ChangQun_3");
         EngineHost.Run(0.1f);
         Assert.True(Locked(item));
+        AndroidActivity.AnswerFail = true;
+        Assert.True(UICamera.Click(item.gameObject));
+        EngineHost.Run(0.2f);
+        AndroidActivity.AnswerFail = false;
+        Singleton<GiftBagController>.Instance.AddGameADEvent(() => { });
+        EngineHost.Run(0.2f);
+        Assert.True(Locked(item));
         Assert.True(UICamera.Click(item.gameObject));
         Assert.Same(item, ADManager.Instance.Item);
         Assert.True(Has("openAd(dj_mfzs)") && Has("TJCustomEvent(mhhl_AD_dress_long)"));
