@@ -69,10 +69,9 @@ public class Perfume : GamePropsDrag
 		{
 			FxArray[i].SetActive(value: false);
 		}
-		// Cancels only the first three tasks. Once the 0.9 s task has run, the makeup step still
-		// fires.
 		GlobalTaskQueue.RemoveTask(id_1);
 		GlobalTaskQueue.RemoveTask(id_2);
 		GlobalTaskQueue.RemoveTask(id_3);
+		GlobalTaskQueue.RemoveTask(id_4);
 	}
 }

@@ -102,6 +102,9 @@ public class HairSalonMakeupTests
         Step(p.mLeftButton, 4);
         Assert.Equal(ToolType.Perfume, p.mItemType);
         Assert.False(p.mGoToMaskup.activeSelf);
+        DragOnto(ToolOf("Perfume", 7), p.mCharacter, 1.2f);
+        EngineHost.Run(1f);
+        Assert.False(p.mGoToMaskup.activeSelf);
         DragOnto(ToolOf("Perfume", 7), p.mCharacter, 2f);
         Assert.True(p.mGoToMaskup.activeSelf);
         Assert.True(UICamera.Click(p.mGoToMaskup));
