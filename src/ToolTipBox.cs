@@ -46,15 +46,18 @@ public class ToolTipBox : MonoBehaviour {
             YesButton.GetComponent<BoxCollider>().enabled = false;
             CloseButton.GetComponent<BoxCollider>().enabled = false;
 
-            GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
+            id = GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
                 NoButton.GetComponent<BoxCollider>().enabled = true;
                 YesButton.GetComponent<BoxCollider>().enabled = true;
                 CloseButton.GetComponent<BoxCollider>().enabled = true;
-                this.gameObject.SetActive(false);
+                if (!isShow)
+                {
+                    this.gameObject.SetActive(false);
+                }
             }), 1f);
             // Called before the delayed hide, so yes may open another dialog at once since isShow
-            // is already false.
+            // is already false; the delayed hide then leaves that dialog open.
             yes();
         };
         this.gameObject.SetActive(true);

@@ -77,6 +77,11 @@ public class LaunchSceneTests
         Back();
         Click("ToolTipBox/YesButton");
         Assert.True(EngineHost.QuitRequested);
+        Back();
+        EngineHost.Run(1.2f);
+        Assert.True(On("ToolTipBox"));
+        Click("ToolTipBox/NoButton");
+        Assert.False(On("ToolTipBox"));
     }
 
     [Fact]
