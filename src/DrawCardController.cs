@@ -162,8 +162,7 @@ public class DrawCardController : Singleton<DrawCardController> {
             SetProbabilityPool();
         }
         System.Random ran = new System.Random();
-        // Next(1, 100) returns 1 to 99, so slot 0 is never drawn.
-        var type = ProbabilityPool[ran.Next(1, 100)];
+        var type = ProbabilityPool[ran.Next(0, 100)];
         // An award already won today turns into XieXieCanYu; a new win is stored as today by
         // DrawCardEnd.
         if (!DrawCardEnd(type))
