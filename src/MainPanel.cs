@@ -37,10 +37,9 @@ public class MainPanel : MonoBehaviour
     }
     private void OnEnable()
     {
-        // The badge is set twice; the second call decides the result, so only gift-ad readiness
-        // shows here.
+        // The badge shows only while the wedding ad offer is active and the gift ad is ready.
         mWeddingButton.transform.Find("Ad").gameObject.SetActive(Singleton<GiftBagController>.Instance.GetGameAdBool(eGameLogicEventType.PlayWeddingAd));
-        mWeddingButton.transform.Find("Ad").gameObject.SetActive(ADManager.Instance.isGiftAdReady);
+        mWeddingButton.transform.Find("Ad").gameObject.SetActive(ADManager.Instance.isGiftAdReady && mWeddingButton.transform.Find("Ad").gameObject.activeSelf);
 
         // Reports a video show for this placement every time the menu becomes active, whether or
         // not an ad is ready.
@@ -74,7 +73,7 @@ public class MainPanel : MonoBehaviour
         if (ADManager.Instance.isGiftAdReady)
         {
             CancelInvoke();
-            mWeddingButton.transform.Find("Ad").gameObject.SetActive(ADManager.Instance.isGiftAdReady);
+            mWeddingButton.transform.Find("Ad").gameObject.SetActive(Singleton<GiftBagController>.Instance.GetGameAdBool(eGameLogicEventType.PlayWeddingAd));
             mSignInBtn.SetActive(ADManager.Instance.isDjAdReady);
             mDrawCardAd.SetActive(ADManager.Instance.isDjAdReady);
             mBoyAd.SetActive(ADManager.Instance.isGiftAdReady);
