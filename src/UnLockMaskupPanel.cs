@@ -55,7 +55,7 @@ public class UnLockMaskupPanel : MonoBehaviour
             {
                 mButtonArray[i].SetActive(false);
             }
-            mButtonGetAwary.SetActive(false);
+            mButtonGetAwary.SetActive(true);
         }
     }
     int index = 0;
