@@ -218,7 +218,8 @@ public class DrawCardPanel : MonoBehaviour {
     {
         this.gameObject.SetActive(false);
         SingletonMonoBehaviour<MessageCenter>.Instance.RemoveEventListener(eGameLogicEventType.DrawCardPlayAd, CallBack);
-        mDrawCardButton.GetComponent<BoxCollider>().enabled = true;
+        // A spin still running goes on when the panel reopens and gives the button back at its end.
+        mDrawCardButton.GetComponent<BoxCollider>().enabled = !m_isStart;
 
         // Closing hides step 26 and offers step 27, shown only if not seen before.
         if (SingletonMonoBehaviour<NoviceGuidePanel>.Instance.GetLevelSturt(26))
