@@ -84,10 +84,7 @@ public static partial class LaunchScene
         var brow = Make("Brow", ch, typeof(BrowController)).GetComponent<BrowController>();
         brow.RedundantBrowParent = Make("Redundant", brow.transform).transform;
         At(Make("RedundantBrow", brow.RedundantBrowParent, typeof(UISprite), typeof(RedundantBrow)), 0, 0.3f);
-        // The pimple waits in the Show state for the pin, then for the ointment.
         var pimple = Make("Pimple", Make("Pimples", ch, typeof(PimpleController)).transform, typeof(Pimple)).GetComponent<Pimple>();
-        pimple.type_1 = StatusType.Show;
-        pimple.type_2 = StatusType.Show;
         Make("Stage1", pimple.transform, typeof(UISprite));
         Hidden(Make("Stage2", pimple.transform, typeof(UISprite)));
         p.mZangLiang = Make("ZangLian", ch, typeof(UISprite));

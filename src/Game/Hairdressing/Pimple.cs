@@ -11,10 +11,10 @@ namespace Game.Hairdressing
         private GameObject mPimple_1;
         private GameObject mPimple_2;
         /// <summary>
-        /// Hide means idle or done; InWork means a fade is running.
+        /// Show means waiting for the tool, InWork that a fade is running, Hide that it is done.
         /// </summary>
-        public StatusType type_1 = StatusType.Hide;
-        public StatusType type_2 = StatusType.Hide;
+        public StatusType type_1 = StatusType.Show;
+        public StatusType type_2 = StatusType.Show;
         private bool isPimple_1 = false;
 
         void Start()
