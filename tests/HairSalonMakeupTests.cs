@@ -239,6 +239,9 @@ public class HairSalonMakeupTests
         Stroke(ToolOf("XieZhuangMian", 2, true), true, new Vector3(0, -0.3f, 0), Vector3.zero);
         Assert.Equal(Clear, Px(brow0, 64, 64)); Assert.Equal(Clear, Px(brow1, 64, 64));
         Assert.Equal(Orig, Px(liner, 64, 64));
+        // A hundred brow choices overflow the brow depth band; the eyeliner still counts as drawn.
+        for (int k = 0; k < 100; k++) ClickItem(ToolType_M.brow, k % 2);
+        Assert.True(p.mMaskTextureController.GetYanXianDraw());
 
         var ctp = Mask(liner);
         ctp.enabled = true;

@@ -220,18 +220,19 @@ namespace Game
             // after the depth has reached 101.
             if (isTrue1)
             {
-                // Sorting by current depth keeps the relative order when the band is renumbered
-                // from startDepth plus 1.
-                ArrayHelperUtil.OrderBy5<ChangeTexturePixel, int>(maskTextrueList, c => c.gameObject.GetComponent<UITexture>().depth);
+                // Sorting a copy by current depth keeps the relative order when the band is
+                // renumbered from startDepth plus 1, and the shared list keeps its child order.
+                List<ChangeTexturePixel> byDepth = new List<ChangeTexturePixel>(maskTextrueList);
+                ArrayHelperUtil.OrderBy5<ChangeTexturePixel, int>(byDepth, c => c.gameObject.GetComponent<UITexture>().depth);
                 depth = startDepth;
-                for (int i = 0; i < maskTextrueList.Count; i++)
+                for (int i = 0; i < byDepth.Count; i++)
                 {
                     // Only masks with the same prefix are renumbered, though brow, lipstick and
                     // blusher share one counter.
-                    if (maskTextrueList[i].name.Split('_')[0] == isTrue2)
+                    if (byDepth[i].name.Split('_')[0] == isTrue2)
                     {
                         depth++;
-                        maskTextrueList[i].gameObject.GetComponent<UITexture>().depth = depth;
+                        byDepth[i].gameObject.GetComponent<UITexture>().depth = depth;
                     }
                 }
             }
