@@ -99,7 +99,11 @@ public class HairSalonMakeupTests
         DragOnto(ToolOf("Ointment", 3), pimple);
         EngineHost.Run(0.5f);
         Assert.False(pimple.GetChild(1).gameObject.activeSelf);
-        Step(p.mLeftButton, 4);
+        Step(p.mLeftButton, 2);
+        var brow = p.mCharacter.GetComponentInChildren<RedundantBrow>();
+        Stroke(ToolOf("EyebrowRazor", 5), true, Enumerable.Repeat(Pos(brow.gameObject), 12).ToArray());
+        Assert.False(brow.gameObject.activeSelf); Assert.Equal(1f, brow.GetComponent<UISprite>().color.a);
+        Step(p.mLeftButton, 2);
         Assert.Equal(ToolType.Perfume, p.mItemType);
         Assert.False(p.mGoToMaskup.activeSelf);
         DragOnto(ToolOf("Perfume", 7), p.mCharacter, 2f);

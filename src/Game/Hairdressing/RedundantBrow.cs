@@ -24,9 +24,8 @@ namespace Game.Hairdressing
             {
                 this.gameObject.SetActive(false);
                 mBrow.color = SOLMEREN.Lib.ColorUtil.GetColorByString("FFFFFF");
+                return;
             }
-            // Runs after the hide branch too, so a hidden brow keeps alpha 0 or below, not the
-            // white reset.
             mBrow.color = new Color(mBrow.color.r, mBrow.color.g, mBrow.color.b, (alpha / 255f));
         }
 
