@@ -61,6 +61,7 @@ public class DressUpPhotoWeddingTests
         EngineHost.Run(1f);
         Assert.Equal(PanelType.ChangesClothes_Boy, GameController.Instance.mCurrentPanelType);
         Assert.Equal(5, Tabs.Count);
+        Assert.Single(Clothes.mClothesTypeGrid.GetComponent<UICenterOnChild>().onCenter.GetInvocationList());
         Assert.True(Clothes.mFigureContrller.body.activeSelf);
         Assert.False(Clothes.mFigureContrller.girl.activeSelf);
     }

@@ -193,7 +193,8 @@ namespace Game.ChangesClothes
 
 #endregion
 
-            // Uses += on each Show; a panel shown twice has the handler added twice.
+            // Removed first, so a panel shown again keeps a single handler.
+            mClothesTypeGrid.GetComponent<UICenterOnChild>().onCenter -= OnCenterCallback;
             mClothesTypeGrid.GetComponent<UICenterOnChild>().onCenter += OnCenterCallback;
             mClothesTypeGrid.GetComponent<UICenterOnChild>().enabled = true;
             StartCoroutine(aaa());
