@@ -128,7 +128,11 @@ namespace Game.ChangesClothes
                 oldName = "";
             }
 
-
+            // Tabs left from an earlier Show mean that figure's level is still open.
+            if (mClothesList.Count > 0)
+            {
+                ADManager.Instance.FinishLevel(isGirl ? "enter_gongz" : "enter_wangz");
+            }
 
             ADManager.Instance.StartLevel(isTrue ? "enter_gongz" : "enter_wangz");
             // isGirl still holds the previous figure here, so this is true only when a bride
