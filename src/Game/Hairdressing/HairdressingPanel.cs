@@ -520,6 +520,11 @@ namespace Game.Hairdressing
                 ADManager.Instance.FinishLevel(oldType);
                 oldType = "";
             }
+            // Ends the hair stage's level before its callback is replaced.
+            if (FinishCallback != null)
+            {
+                FinishCallback();
+            }
             ADManager.Instance.StartLevel("enter_meiz");
             FinishCallback = delegate ()
             {
