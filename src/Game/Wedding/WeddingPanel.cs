@@ -193,11 +193,9 @@ namespace Game.Wedding
             }
 
 
-            type = (SpriteType)SOLMEREN.Lib.GameObjectData.Get(btn).Data;
-
             // While the carpet ad is on offer, tapping the carpet only plays the ad and does not
             // select it; the badge is hidden from the callback.
-            if (ADManager.Instance.isDjAdReady && type == SpriteType.Carpet && Singleton<GiftBagController>.Instance.GetGameAdBool(eGameLogicEventType.PlayWeddingAd))
+            if (ADManager.Instance.isDjAdReady && (SpriteType)SOLMEREN.Lib.GameObjectData.Get(btn).Data == SpriteType.Carpet && Singleton<GiftBagController>.Instance.GetGameAdBool(eGameLogicEventType.PlayWeddingAd))
             {
                 Singleton<GiftBagController>.Instance.AddWeddingAdEvent(() =>
                 {
@@ -205,6 +203,8 @@ namespace Game.Wedding
                 }, true);
                 return;
             }
+
+            type = (SpriteType)SOLMEREN.Lib.GameObjectData.Get(btn).Data;
 
             // Only one category button shows its highlighted "Button_1" state at a time.
             if (oldButton)
