@@ -99,7 +99,11 @@ public class HairSalonMakeupTests
         DragOnto(ToolOf("Ointment", 3), pimple);
         EngineHost.Run(0.5f);
         Assert.False(pimple.GetChild(1).gameObject.activeSelf);
-        Step(p.mLeftButton, 4);
+        Step(p.mLeftButton, 2);
+        var brow = p.mCharacter.GetComponentInChildren<RedundantBrow>();
+        Stroke(ToolOf("EyebrowRazor", 5), true, Enumerable.Repeat(Pos(brow.gameObject), 12).ToArray());
+        Assert.False(brow.gameObject.activeSelf); Assert.Equal(1f, brow.GetComponent<UISprite>().color.a);
+        Step(p.mLeftButton, 2);
         Assert.Equal(ToolType.Perfume, p.mItemType);
         Assert.False(p.mGoToMaskup.activeSelf);
         DragOnto(ToolOf("Perfume", 7), p.mCharacter, 1.2f);
@@ -242,6 +246,9 @@ public class HairSalonMakeupTests
         Stroke(ToolOf("XieZhuangMian", 2, true), true, new Vector3(0, -0.3f, 0), Vector3.zero);
         Assert.Equal(Clear, Px(brow0, 64, 64)); Assert.Equal(Clear, Px(brow1, 64, 64));
         Assert.Equal(Orig, Px(liner, 64, 64));
+        // A hundred brow choices overflow the brow depth band; the eyeliner still counts as drawn.
+        for (int k = 0; k < 100; k++) ClickItem(ToolType_M.brow, k % 2);
+        Assert.True(p.mMaskTextureController.GetYanXianDraw());
 
         var ctp = Mask(liner);
         ctp.enabled = true;
