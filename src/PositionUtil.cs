@@ -73,14 +73,15 @@ public class PositionUtil
     {
         Vector3 result;
         result = new Vector3();
-        // Only the direction from startPos to endPos is used. y is fixed at 1080 and x is 1080
-        // times xDis/yDis, so a direction of (2, 4) gives (540, 1080). If both points share y, the
-        // float division gives infinity or NaN instead of throwing.
+        // The line from startPos through endPos meets the top edge (y 1080) when it points up and
+        // the bottom edge (y 0) when it points down; from (1, 1) towards (3, 5) that is (540.5,
+        // 1080). If both points share y, the float division gives infinity or NaN instead of
+        // throwing.
         float xDis = endPos.x - startPos.x;
         float yDis = endPos.y - startPos.y;
 
-        result.y = 1080;
-        result.x = (xDis / yDis) * result.y;
+        result.y = yDis < 0 ? 0 : 1080;
+        result.x = startPos.x + (xDis / yDis) * (result.y - startPos.y);
 
         return result;
     }

@@ -296,7 +296,8 @@ public class LibraryTests
         Near(new Vector3(960, 540, 0), PositionUtil.InputPos2NGUI(new Vector3(1920, 1080, 3)));
         Near(new Vector3(-950, -530, 4), PositionUtil.DecHalfScreen(new Vector3(10, 10, 4)));
         Near(new Vector3(10, 10, 4), PositionUtil.AddHalfScreen(PositionUtil.DecHalfScreen(new Vector3(10, 10, 4))));
-        Near(new Vector3(540, 1080, 0), PositionUtil.GetScreenEagePoint(new Vector3(1, 1), new Vector3(3, 5)));
+        Near(new Vector3(540.5f, 1080, 0), PositionUtil.GetScreenEagePoint(new Vector3(1, 1), new Vector3(3, 5)));
+        Near(new Vector3(1230, 0, 0), PositionUtil.GetScreenEagePoint(new Vector3(960, 540), new Vector3(962, 536)));
         Near(new Vector3(-2, 3, 0), PositionUtil.GetReverseVector3(new Vector3(2, -3, 9)));
         Assert.True(PositionUtil.InRange(new Vector3(5, 5), new Rect(0, 0, 10, 10)));
         Assert.False(PositionUtil.InRange(new Vector3(10, 5), new Rect(0, 0, 10, 10)));
