@@ -78,7 +78,8 @@ public class IconManager : MonoBehaviour {
     private int iconCount;
     /// <summary>
     /// With iconCount 9, the pool starts as 0 to 8. Indexes 0 to 5 go to buttons 1 to 6 and leave
-    /// the pool, leaving 6, 7 and 8.
+    /// the pool, leaving 6, 7 and 8. Only the buttons OpenIcons shows are filled: 2 or 3 icons
+    /// fill the top pair (buttons 5 and 6) with 0 and 1, 4 or 5 icons the bottom four with 0 to 3.
     /// </summary>
     void initIconImage()
     {
@@ -86,10 +87,12 @@ public class IconManager : MonoBehaviour {
         {
             m_iconIndexUnused.Add(i);
         }
-        for (int i = 0; i < designIconCount; i++)
+        int first = iconCount < 4 ? 4 : 0;
+        int last = iconCount < 6 && iconCount >= 4 ? 4 : designIconCount;
+        for (int i = first; i < last; i++)
         {
-            SetSprite(i + 1, i);
-            m_iconIndexUnused.Remove(i);
+            SetSprite(i + 1, i - first);
+            m_iconIndexUnused.Remove(i - first);
         }
     }
     /// <summary>
@@ -149,9 +152,9 @@ public class IconManager : MonoBehaviour {
         if (Application.platform == RuntimePlatform.Android)
         {
             // The count is read again on every call, but the buttons are filled only the first
-            // time the count is at least 4.
+            // time the count is at least 2.
             iconCount = AndroidManager.GetIconCount();
-            if (!isInit && iconCount >= 4)
+            if (!isInit && iconCount >= 2)
             {
                 initIconImage();
                 isInit = true;

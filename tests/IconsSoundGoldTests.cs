@@ -78,6 +78,14 @@ public class IconsSoundGoldTests
             IconManager.Instance.OpenIcons();
             Assert.Equal((showTop, showBottom), (top.activeSelf, bottom.activeSelf));
         }
+
+        World.Fresh();
+        AndroidActivity.IconCount = 3;
+        AndroidActivity.IconUrls = Enumerable.Range(0, 3).Select(i => root + i + ".png").ToList();
+        LaunchScene.Build();
+        Until(() => Shown(5) == 0 && Shown(6) == 1);
+        Click(5, 0);
+        Until(() => Shown(5) == 2);
     }
 
     [Fact]
