@@ -2,8 +2,8 @@
  * Plays sound effects by copying the clip of a named child AudioSource under the one persistent
  * instance. Each Play call creates a new GameObject with its own AudioSource and adds it to a
  * static list. Unless it loops, that object is removed and destroyed after the clip length. A
- * MusicSturt value of 0 means sound on. Any other value plays new sounds at volume 0 and, through
- * SetAudioSourcePlay(false), stops the tracked sources.
+ * SoundSturt value of 0 means sound on; any other value plays new sounds at volume 0. A
+ * MusicSturt value other than 0 stops the tracked sources through SetAudioSourcePlay(false).
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -45,7 +45,7 @@ public class SoundManager : MonoBehaviour
             return null;
         }
         AudioSource Sound = instance.transform.Find(sName).GetComponent<AudioSource>();
-        if (GameController.Instance.GetMusicSturt("MusicSturt") != 0)
+        if (GameController.Instance.GetMusicSturt("SoundSturt") != 0)
         {
             // Muted sounds are still created and played at volume 0, so the caller gets the same
             // kind of source and the same cleanup.

@@ -106,6 +106,8 @@ public class IconsSoundGoldTests
 
         GameController.Instance.SetMusicSturt("MusicSturt", 1);
         Assert.False(SoundManager.instance.BGM.enabled);
+        Assert.Equal(0.8f, SoundManager.Play("Click", 0, 0.8f).volume);
+        GameController.Instance.SetMusicSturt("SoundSturt", 1);
         AudioSource muted = SoundManager.Play("Click", 0, 0.8f);
         Assert.Equal(0f, muted.volume);
         EngineHost.Run(0.9f);
