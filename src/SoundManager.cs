@@ -1,8 +1,8 @@
 /*
  * Plays sound effects by copying the clip of a named child AudioSource under the one persistent
  * instance. Each Play call creates a new GameObject with its own AudioSource and adds it to a
- * static list. Unless it loops, that object is removed and destroyed after the clip length. A
- * SoundSturt value of 0 means sound on; any other value plays new sounds at volume 0. A
+ * static list. Unless it loops, that object is removed and destroyed after the delay and the clip
+ * length. A SoundSturt value of 0 means sound on; any other value plays new sounds at volume 0. A
  * MusicSturt value other than 0 stops the tracked sources through SetAudioSourcePlay(false).
  */
 using UnityEngine;
@@ -32,7 +32,7 @@ public class SoundManager : MonoBehaviour
         for (int i = 0; i < SoundAudioSourceList.Count; i++)
         {
             // Turning sound on does not restart stopped sources; it only re-enables BGM.
-            if (!isSoundOpen)
+            if (!isSoundOpen && SoundAudioSourceList[i])
             {
                 SoundAudioSourceList[i].Stop();
             }
@@ -67,8 +67,8 @@ public class SoundManager : MonoBehaviour
         SoundAudioSourceList.Add(Sound01);
         if (!isloop)
         {
-            // Cleanup runs exactly clip.length seconds after this call. Looping sources are never
-            // removed here and stay in the list.
+            // Cleanup runs delay plus clip.length seconds after this call. Looping sources are
+            // never removed here and stay in the list.
             GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
                 if (Sound01)
@@ -79,7 +79,7 @@ public class SoundManager : MonoBehaviour
                         GameObject.Destroy(Sound01.gameObject);
                     }
                 }
-            }), Sound01.clip.length, "");
+            }), delay + Sound01.clip.length, "");
         }
 
 
