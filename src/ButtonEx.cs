@@ -34,6 +34,7 @@ public class ButtonEx : MonoBehaviour {
     Vector3 natureScale = Vector3.one;
     Color natureColor = ColorUtil.GetColorByString("FFFFFFFF");
     UIBasicSprite.Flip natureflip;
+    bool natureAnimator;
 
     void  Start()
     {
@@ -143,6 +144,7 @@ public class ButtonEx : MonoBehaviour {
     {
         natureScale = gameObject.transform.localScale;
         natureColor = gameObject.GetComponent<UISprite>().color;
+        natureAnimator = gameObject.GetComponent<Animator>() && gameObject.GetComponent<Animator>().enabled;
         // An enabled Animator that drives this transform would overwrite the pressed scale every
         // frame, so it is switched off while pressed and switched back on in UndoSubmit.
         if (gameObject.GetComponent<Animator>()&& gameObject.GetComponent<Animator>().enabled)
@@ -154,12 +156,12 @@ public class ButtonEx : MonoBehaviour {
     }
     void UndoSubmit()
     {
-        if (gameObject.GetComponent<Animator>() && !gameObject.GetComponent<Animator>().enabled)
+        if (natureAnimator && gameObject.GetComponent<Animator>() && !gameObject.GetComponent<Animator>().enabled)
         {
             gameObject.GetComponent<Animator>().enabled = true;
         }
         gameObject.transform.localScale = natureScale;
-        gameObject.GetComponent<UISprite>().color = ColorUtil.GetColorByString("FFFFFFFF");
+        gameObject.GetComponent<UISprite>().color = natureColor;
     }
 
     void DoBuyBtn()
