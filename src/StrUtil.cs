@@ -75,7 +75,7 @@ public class StrUtil
             for (int g = 0; g < Gr; g++)
             {
                 // Every character must be 0 to 9, otherwise Convert.ToInt32 throws. An empty
-                // string skips the loop and returns "".
+                // string skips the loop and returns ""; all zeros give 零.
                 int n1 = Convert.ToInt32(sGroup.Substring(g, 1));
                 if (n1 == 0)
                 {
@@ -111,6 +111,6 @@ public class StrUtil
                 str += StrGroupUnt[i - 1];
             }
         }
-        return str;
+        return x.Length > 0 && str.Length == 0 ? StrNumHan[0] : str;
     }
 }
