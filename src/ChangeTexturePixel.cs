@@ -195,7 +195,7 @@ public class ChangeTexturePixel : MonoBehaviour
                 }
                 if (OnDrawing != null)
                 {
-                    OnDrawing((Vector2)GetPos());
+                    OnDrawing((Vector2)UICamera.currentCamera.ScreenToWorldPoint(GetPos()));
                 }
                 //为下一帧储存
                 lastPos = currentPos;
@@ -213,7 +213,7 @@ public class ChangeTexturePixel : MonoBehaviour
         {
             if (OnDarwEnd != null)
             {
-                OnDarwEnd(GetPos());
+                OnDarwEnd((Vector2)UICamera.currentCamera.ScreenToWorldPoint(GetPos()));
             }
             // Clears the stored segment so the next press starts a new stroke instead of joining
             // the old one.
