@@ -6,6 +6,7 @@ using System.IO;
 public class ScreenshotsController : SingletonMonoBehaviour<ScreenshotsController>
 {
     private EventDelegate.Callback mCallback;
+    private Texture2D mCapture;
     public string path;
 
 
@@ -39,6 +40,8 @@ public class ScreenshotsController : SingletonMonoBehaviour<ScreenshotsControlle
 
         path = Application.persistentDataPath + "/screencapture.png";
         texture.mainTexture = tex1;
+        Destroy(mCapture);
+        mCapture = tex1;
 
         mCallback();
     }
