@@ -78,6 +78,14 @@ public class IconsSoundGoldTests
             IconManager.Instance.OpenIcons();
             Assert.Equal((showTop, showBottom), (top.activeSelf, bottom.activeSelf));
         }
+
+        World.Fresh();
+        AndroidActivity.IconCount = 3;
+        AndroidActivity.IconUrls = Enumerable.Range(0, 3).Select(i => root + i + ".png").ToList();
+        LaunchScene.Build();
+        Until(() => Shown(5) == 0 && Shown(6) == 1);
+        Click(5, 0);
+        Until(() => Shown(5) == 2);
     }
 
     [Fact]
@@ -98,6 +106,8 @@ public class IconsSoundGoldTests
 
         GameController.Instance.SetMusicSturt("MusicSturt", 1);
         Assert.False(SoundManager.instance.BGM.enabled);
+        Assert.Equal(0.8f, SoundManager.Play("Click", 0, 0.8f).volume);
+        GameController.Instance.SetMusicSturt("SoundSturt", 1);
         AudioSource muted = SoundManager.Play("Click", 0, 0.8f);
         Assert.Equal(0f, muted.volume);
         EngineHost.Run(0.9f);
