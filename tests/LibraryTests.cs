@@ -419,9 +419,18 @@ public class LibraryTests
         Near(Vector3.one, right.transform.localScale);
         int closed = 0;
         left.BodyPlayReverse(() => closed++);
+        grow.GetComponent<BodyAnim>().BodyPlayReverse(() => closed++);
         EngineHost.Run(0.5f);
         Near(new Vector3(-1080, 0, 0), slide.transform.localPosition);
-        Assert.Equal(1, closed);
+        Near(Vector3.zero, grow.transform.localScale);
+        Assert.Equal(2, closed);
+        foreach (var panel in new[] { slide, grow })
+        {
+            panel.SetActive(false);
+            panel.SetActive(true);
+        }
+        EngineHost.Run(0.5f);
+        Assert.Equal(2, closed);
 
         var loop = new GameObject("loop").AddComponent<UISprite>();
         var once = new GameObject("once").AddComponent<UISprite>();

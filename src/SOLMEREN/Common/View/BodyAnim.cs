@@ -211,17 +211,29 @@ namespace SOLMEREN.Common.View
 
         public void BodyPlayReverse(EventDelegate.Callback data)
         {
-            // The finish callback is added to the position tween only, so it never fires for
-            // Biger, which has only a scale tween.
+            // The finish callback goes on the position tween, or on the scale tween where there is
+            // none (Biger). It removes itself when it runs, so later entrances do not call it.
+            UITweener owner = null;
+            EventDelegate finish = null;
+            finish = new EventDelegate(() =>
+            {
+                owner.RemoveOnFinished(finish);
+                data();
+            });
             if (gameObject && gameObject.GetComponent<TweenPosition>())
             {
                 gameObject.GetComponent<TweenPosition>().PlayReverse();
-                // AddOnFinished accumulates callbacks, so each call adds another one.
-                gameObject.GetComponent<TweenPosition>().AddOnFinished(data);
+                owner = gameObject.GetComponent<TweenPosition>();
+                owner.AddOnFinished(finish);
             }
             if (gameObject && gameObject.GetComponent<TweenScale>())
             {
                 gameObject.GetComponent<TweenScale>().PlayReverse();
+                if (owner == null)
+                {
+                    owner = gameObject.GetComponent<TweenScale>();
+                    owner.AddOnFinished(finish);
+                }
             }
         }
 
