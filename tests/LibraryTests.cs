@@ -420,17 +420,22 @@ public class LibraryTests
         int closed = 0;
         left.BodyPlayReverse(() => closed++);
         grow.GetComponent<BodyAnim>().BodyPlayReverse(() => closed++);
+        fromRight.BodyPlayReverse(() => closed++);
         EngineHost.Run(0.5f);
         Near(new Vector3(-1080, 0, 0), slide.transform.localPosition);
         Near(Vector3.zero, grow.transform.localScale);
-        Assert.Equal(2, closed);
-        foreach (var panel in new[] { slide, grow })
+        Near(Vector3.zero, right.transform.localScale);
+        Assert.Equal(3, closed);
+        foreach (var panel in new[] { slide, grow, right })
         {
             panel.SetActive(false);
             panel.SetActive(true);
         }
         EngineHost.Run(0.5f);
-        Assert.Equal(2, closed);
+        Assert.Equal(3, closed);
+        Near(new Vector3(5, 6, 0), slide.transform.localPosition);
+        Near(Vector3.one, grow.transform.localScale);
+        Near(Vector3.one, right.transform.localScale);
 
         var loop = new GameObject("loop").AddComponent<UISprite>();
         var once = new GameObject("once").AddComponent<UISprite>();

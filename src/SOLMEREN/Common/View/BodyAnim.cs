@@ -150,8 +150,8 @@ namespace SOLMEREN.Common.View
 
         void OnEnable()
         {
-            // Each enable restarts the entrance from its start values. For FormRight only the
-            // position tween is restarted; its scale tween is not.
+            // Each enable restarts the entrance forward from its start values, also after a
+            // reverse play.
             switch (animType)
             {
                 case AnimType.Biger:
@@ -159,8 +159,8 @@ namespace SOLMEREN.Common.View
                         TweenScale templeBiger = gameObject.GetComponent<TweenScale>();
                         if (templeBiger != null)
                         {
+                            templeBiger.PlayForward();
                             templeBiger.ResetToBeginning();
-                            templeBiger.enabled = true;
                         }
                     }
                     break;
@@ -169,8 +169,8 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormTop = gameObject.GetComponent<TweenPosition>();
                         if (templeFormTop != null)
                         {
+                            templeFormTop.PlayForward();
                             templeFormTop.ResetToBeginning();
-                            templeFormTop.enabled = true;
                         }
                     }
                     break;
@@ -179,8 +179,8 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormBottom = gameObject.GetComponent<TweenPosition>();
                         if (templeFormBottom != null)
                         {
+                            templeFormBottom.PlayForward();
                             templeFormBottom.ResetToBeginning();
-                            templeFormBottom.enabled = true;
                         }
                     }
                     break;
@@ -189,8 +189,8 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormLeft = gameObject.GetComponent<TweenPosition>();
                         if (templeFormLeft != null)
                         {
+                            templeFormLeft.PlayForward();
                             templeFormLeft.ResetToBeginning();
-                            templeFormLeft.enabled = true;
                         }
                     }
                     break;
@@ -199,8 +199,14 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormRight = gameObject.GetComponent<TweenPosition>();
                         if (templeFormRight != null)
                         {
+                            templeFormRight.PlayForward();
                             templeFormRight.ResetToBeginning();
-                            templeFormRight.enabled = true;
+                        }
+                        TweenScale templeFormRightc = gameObject.GetComponent<TweenScale>();
+                        if (templeFormRightc != null)
+                        {
+                            templeFormRightc.PlayForward();
+                            templeFormRightc.ResetToBeginning();
                         }
                     }
                     break;
