@@ -212,6 +212,7 @@ public class LibraryTests
         Assert.Equal("16V7K", CalcUtil.ConvertTo36(2000000));
         Assert.Equal(1295, CalcUtil.ConvertTo10("ZZ"));
         Assert.Equal(2000000, CalcUtil.ConvertTo10("16V7K"));
+        Assert.Equal(4000000000000, CalcUtil.ConvertTo10(CalcUtil.ConvertTo36(4000000000000)));
 
         Assert.True(CalcUtil.CheckIDCard("11010519491231002X"));
         Assert.True(CalcUtil.CheckIDCard("11010519491231002x"));

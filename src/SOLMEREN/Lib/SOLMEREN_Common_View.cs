@@ -486,15 +486,14 @@ namespace SOLMEREN.Lib
         public static long ConvertTo10(string str)
         {
 
-            // The sum is an int and each power is converted to Int32, so strings of 7 or more
-            // digits can overflow. Characters not in X36 count as -1.
-            int s = 0;
+            // Characters not in X36 count as -1.
+            long s = 0;
             int len = str.Length;
 
             for (int i = len; i > 0; i--)
             {
 
-                s += X36.IndexOf(str[i - 1]) * Convert.ToInt32(Math.Pow(36, len - i));
+                s += X36.IndexOf(str[i - 1]) * Convert.ToInt64(Math.Pow(36, len - i));
             }
 
             return s;
