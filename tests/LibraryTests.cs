@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -184,6 +185,10 @@ public class LibraryTests
         Assert.Equal(1250, CalcUtil.GetServerVersion());
         Assert.Equal(3, CalcUtil.GetServerVersionLittle());
         Assert.Equal(1253, CalcUtil.GetClientVersionFull());
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Equal(1250, CalcUtil.GetServerVersion()); }
+        finally { CultureInfo.CurrentCulture = culture; }
 
         Assert.True(CalcUtil.NearByPoint(new Vector3(3, 4, 99), Vector3.zero));
         Assert.False(CalcUtil.NearByPoint(new Vector3(3, 4.1f, 0), Vector3.zero));

@@ -332,7 +332,7 @@ namespace SOLMEREN.Lib
         {
             // Turns a decimal version string into thousandths. Example: "1.25" becomes 1250. The
             // short cast overflows once the value reaches 32.768 or more.
-            return (short)(Math.Round(float.Parse(Res.VersionStr), 3) * 1000);
+            return (short)(Math.Round(float.Parse(Res.VersionStr, CultureInfo.InvariantCulture), 3) * 1000);
         }
 
         public static short GetServerVersionLittle()
