@@ -396,21 +396,27 @@ public class LibraryTests
     {
         World.Fresh();
         new GameObject("DelayedTask").AddComponent<DelayedTask>();
+        var ui = new GameObject("UI Root").transform;
+        ui.localScale = Vector3.one / 2;
+        var dest = new GameObject("dest").transform;
+        dest.position = new Vector3(5, 6, 0);
         var grow = Inactive("grow", typeof(BodyAnim));
         grow.GetComponent<BodyAnim>().animType = BodyAnim.AnimType.Biger;
+        grow.GetComponent<BodyAnim>().mDestination = dest;
         grow.SetActive(true);
         Near(Vector3.zero, grow.transform.localScale);
         var slide = Inactive("slide", typeof(BodyAnim));
         var left = slide.GetComponent<BodyAnim>();
         left.animType = BodyAnim.AnimType.FormLeft;
-        left.mDestination = new GameObject("dest").transform;
-        left.mDestination.position = new Vector3(5, 6, 0);
+        left.mDestination = dest;
+        slide.transform.SetParent(ui, false);
         slide.SetActive(true);
         Near(new Vector3(-1080, 0, 0), slide.transform.localPosition);
         var right = Inactive("right", typeof(BodyAnim));
         var fromRight = right.GetComponent<BodyAnim>();
         fromRight.animType = BodyAnim.AnimType.FormRight;
-        fromRight.mDestination = left.mDestination;
+        fromRight.mDestination = dest;
+        right.transform.SetParent(ui, false);
         right.SetActive(true);
         EngineHost.Run(0.2f);
         Assert.Null(right.GetComponent<TweenPosition>());
@@ -420,8 +426,8 @@ public class LibraryTests
         Assert.InRange(right.transform.localPosition.x, 300, 500);
         EngineHost.Run(0.5f);
         Near(Vector3.one, grow.transform.localScale);
-        Near(new Vector3(5, 6, 0), slide.transform.localPosition);
-        Near(new Vector3(5, 6, 0), right.transform.localPosition);
+        Near(new Vector3(10, 12, 0), slide.transform.localPosition);
+        Near(new Vector3(10, 12, 0), right.transform.localPosition);
         Near(Vector3.one, right.transform.localScale);
         int closed = 0;
         left.BodyPlayReverse(() => closed++);
@@ -439,7 +445,7 @@ public class LibraryTests
         }
         EngineHost.Run(0.5f);
         Assert.Equal(3, closed);
-        Near(new Vector3(5, 6, 0), slide.transform.localPosition);
+        Near(new Vector3(10, 12, 0), slide.transform.localPosition);
         Near(Vector3.one, grow.transform.localScale);
         Near(Vector3.one, right.transform.localScale);
 

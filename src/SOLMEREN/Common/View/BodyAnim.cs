@@ -55,9 +55,7 @@ namespace SOLMEREN.Common.View
                             templeBiger = gameObject.AddComponent<TweenScale>();
                         }
                         templeBiger.from = Vector3.zero;
-                        // The destination's world position is used as the target scale, not its
-                        // position.
-                        templeBiger.to = mDestination ? mDestination.position : Vector3.one;
+                        templeBiger.to = mDestination ? mDestination.localScale : Vector3.one;
                         // The curve rises to 1 at 0.84, overshoots to 1.05 at 0.92, and settles at
                         // 1, giving a small bounce on arrival. All entrance types use the same
                         // curve.
@@ -75,9 +73,9 @@ namespace SOLMEREN.Common.View
                         // Screen height is in pixels but is used as a local offset, so the start
                         // point depends on the UI root's scale.
                         templeFormTop.from = Vector3.zero + new Vector3(0, Screen.height, 0);
-                        // The destination's world position is assigned to TweenPosition, which
-                        // works in local space.
-                        templeFormTop.to = mDestination ? mDestination.position : Vector3.zero;
+                        // TweenPosition works in local space, so the destination's world position
+                        // is taken into the parent's space.
+                        templeFormTop.to = mDestination ? transform.parent.InverseTransformPoint(mDestination.position) : Vector3.zero;
                         templeFormTop.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                         templeFormTop.duration = mDuration;
                     }
@@ -90,7 +88,7 @@ namespace SOLMEREN.Common.View
                             templeFormBottom = gameObject.AddComponent<TweenPosition>();
                         }
                         templeFormBottom.from = Vector3.zero + new Vector3(0, -Screen.height, 0);
-                        templeFormBottom.to = mDestination ? mDestination.position : Vector3.zero;
+                        templeFormBottom.to = mDestination ? transform.parent.InverseTransformPoint(mDestination.position) : Vector3.zero;
                         templeFormBottom.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                         templeFormBottom.duration = mDuration;
                     }
@@ -103,7 +101,7 @@ namespace SOLMEREN.Common.View
                             templeFormLeft = gameObject.AddComponent<TweenPosition>();
                         }
                         templeFormLeft.from = Vector3.zero + new Vector3(-Screen.width, 0, 0);
-                        templeFormLeft.to = mDestination ? mDestination.position : Vector3.zero;
+                        templeFormLeft.to = mDestination ? transform.parent.InverseTransformPoint(mDestination.position) : Vector3.zero;
                         templeFormLeft.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                         templeFormLeft.duration = mDuration;
                     }
@@ -126,7 +124,7 @@ namespace SOLMEREN.Common.View
                             // requires mStartPos, the right-edge fallback does not run from this
                             // task.
                             templeFormRight.from = mStartPos != null ? mStartPos.Value : Vector3.zero + new Vector3(Screen.width, 0, 0);
-                            templeFormRight.to = mDestination ? temp : Vector3.zero;
+                            templeFormRight.to = mDestination ? transform.parent.InverseTransformPoint(temp) : Vector3.zero;
                             templeFormRight.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                             templeFormRight.duration = mDuration;
 
