@@ -200,7 +200,7 @@ public class LibraryTests
         Assert.Equal(0.75f, CalcUtil.ScaleSizeByZDeep(350), 4);
         Assert.Equal(0.5f, CalcUtil.ScaleSizeByZDeep(700), 4);
         Assert.Equal(1.5f, CalcUtil.ScaleSizeByZDeep(100, 2, 1, 200), 4);
-        Assert.True(Enumerable.Range(0, 200).All(_ => CalcUtil.isRandomDo(99)));
+        Assert.True(Enumerable.Range(0, 200).All(_ => CalcUtil.isRandomDo(100)));
         Assert.DoesNotContain(true, Enumerable.Range(0, 200).Select(_ => CalcUtil.isRandomDo(-1)));
         int hits = Enumerable.Range(0, 4000).Count(_ => CalcUtil.isRandomDo(49));
         Assert.InRange(hits, 1700, 2300);

@@ -411,9 +411,9 @@ namespace SOLMEREN.Lib
         /// <returns></returns>
         public static bool isRandomDo(int gailv)
         {
-            // Range(0,100) returns 0 through 99, and <= makes the chance (gailv+1)%. Example:
-            // gailv 0 gives 1%, and 99 or more gives always true.
-            return UnityEngine.Random.Range(0, 100) <= gailv ? true : false;
+            // Range(0,100) returns 0 through 99, so the chance is gailv%. Example: gailv 0 never
+            // gives true, and 100 or more always does.
+            return UnityEngine.Random.Range(0, 100) < gailv ? true : false;
         }
 
         private static float minFloat(float a, float b)
