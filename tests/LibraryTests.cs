@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -184,6 +185,10 @@ public class LibraryTests
         Assert.Equal(1250, CalcUtil.GetServerVersion());
         Assert.Equal(3, CalcUtil.GetServerVersionLittle());
         Assert.Equal(1253, CalcUtil.GetClientVersionFull());
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Equal(1250, CalcUtil.GetServerVersion()); }
+        finally { CultureInfo.CurrentCulture = culture; }
 
         Assert.True(CalcUtil.NearByPoint(new Vector3(3, 4, 99), Vector3.zero));
         Assert.False(CalcUtil.NearByPoint(new Vector3(3, 4.1f, 0), Vector3.zero));
@@ -195,7 +200,7 @@ public class LibraryTests
         Assert.Equal(0.75f, CalcUtil.ScaleSizeByZDeep(350), 4);
         Assert.Equal(0.5f, CalcUtil.ScaleSizeByZDeep(700), 4);
         Assert.Equal(1.5f, CalcUtil.ScaleSizeByZDeep(100, 2, 1, 200), 4);
-        Assert.True(Enumerable.Range(0, 200).All(_ => CalcUtil.isRandomDo(99)));
+        Assert.True(Enumerable.Range(0, 200).All(_ => CalcUtil.isRandomDo(100)));
         Assert.DoesNotContain(true, Enumerable.Range(0, 200).Select(_ => CalcUtil.isRandomDo(-1)));
         int hits = Enumerable.Range(0, 4000).Count(_ => CalcUtil.isRandomDo(49));
         Assert.InRange(hits, 1700, 2300);
@@ -212,6 +217,7 @@ public class LibraryTests
         Assert.Equal("16V7K", CalcUtil.ConvertTo36(2000000));
         Assert.Equal(1295, CalcUtil.ConvertTo10("ZZ"));
         Assert.Equal(2000000, CalcUtil.ConvertTo10("16V7K"));
+        Assert.Equal(4000000000000, CalcUtil.ConvertTo10(CalcUtil.ConvertTo36(4000000000000)));
 
         Assert.True(CalcUtil.CheckIDCard("11010519491231002X"));
         Assert.True(CalcUtil.CheckIDCard("11010519491231002x"));
@@ -391,21 +397,27 @@ public class LibraryTests
     {
         World.Fresh();
         new GameObject("DelayedTask").AddComponent<DelayedTask>();
+        var ui = new GameObject("UI Root").transform;
+        ui.localScale = Vector3.one / 2;
+        var dest = new GameObject("dest").transform;
+        dest.position = new Vector3(5, 6, 0);
         var grow = Inactive("grow", typeof(BodyAnim));
         grow.GetComponent<BodyAnim>().animType = BodyAnim.AnimType.Biger;
+        grow.GetComponent<BodyAnim>().mDestination = dest;
         grow.SetActive(true);
         Near(Vector3.zero, grow.transform.localScale);
         var slide = Inactive("slide", typeof(BodyAnim));
         var left = slide.GetComponent<BodyAnim>();
         left.animType = BodyAnim.AnimType.FormLeft;
-        left.mDestination = new GameObject("dest").transform;
-        left.mDestination.position = new Vector3(5, 6, 0);
+        left.mDestination = dest;
+        slide.transform.SetParent(ui, false);
         slide.SetActive(true);
         Near(new Vector3(-1080, 0, 0), slide.transform.localPosition);
         var right = Inactive("right", typeof(BodyAnim));
         var fromRight = right.GetComponent<BodyAnim>();
         fromRight.animType = BodyAnim.AnimType.FormRight;
-        fromRight.mDestination = left.mDestination;
+        fromRight.mDestination = dest;
+        right.transform.SetParent(ui, false);
         right.SetActive(true);
         EngineHost.Run(0.2f);
         Assert.Null(right.GetComponent<TweenPosition>());
@@ -415,14 +427,28 @@ public class LibraryTests
         Assert.InRange(right.transform.localPosition.x, 300, 500);
         EngineHost.Run(0.5f);
         Near(Vector3.one, grow.transform.localScale);
-        Near(new Vector3(5, 6, 0), slide.transform.localPosition);
-        Near(new Vector3(5, 6, 0), right.transform.localPosition);
+        Near(new Vector3(10, 12, 0), slide.transform.localPosition);
+        Near(new Vector3(10, 12, 0), right.transform.localPosition);
         Near(Vector3.one, right.transform.localScale);
         int closed = 0;
         left.BodyPlayReverse(() => closed++);
+        grow.GetComponent<BodyAnim>().BodyPlayReverse(() => closed++);
+        fromRight.BodyPlayReverse(() => closed++);
         EngineHost.Run(0.5f);
         Near(new Vector3(-1080, 0, 0), slide.transform.localPosition);
-        Assert.Equal(1, closed);
+        Near(Vector3.zero, grow.transform.localScale);
+        Near(Vector3.zero, right.transform.localScale);
+        Assert.Equal(3, closed);
+        foreach (var panel in new[] { slide, grow, right })
+        {
+            panel.SetActive(false);
+            panel.SetActive(true);
+        }
+        EngineHost.Run(0.5f);
+        Assert.Equal(3, closed);
+        Near(new Vector3(10, 12, 0), slide.transform.localPosition);
+        Near(Vector3.one, grow.transform.localScale);
+        Near(Vector3.one, right.transform.localScale);
 
         var loop = new GameObject("loop").AddComponent<UISprite>();
         var once = new GameObject("once").AddComponent<UISprite>();

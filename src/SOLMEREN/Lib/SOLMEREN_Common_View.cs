@@ -332,7 +332,7 @@ namespace SOLMEREN.Lib
         {
             // Turns a decimal version string into thousandths. Example: "1.25" becomes 1250. The
             // short cast overflows once the value reaches 32.768 or more.
-            return (short)(Math.Round(float.Parse(Res.VersionStr), 3) * 1000);
+            return (short)(Math.Round(float.Parse(Res.VersionStr, CultureInfo.InvariantCulture), 3) * 1000);
         }
 
         public static short GetServerVersionLittle()
@@ -411,9 +411,9 @@ namespace SOLMEREN.Lib
         /// <returns></returns>
         public static bool isRandomDo(int gailv)
         {
-            // Range(0,100) returns 0 through 99, and <= makes the chance (gailv+1)%. Example:
-            // gailv 0 gives 1%, and 99 or more gives always true.
-            return UnityEngine.Random.Range(0, 100) <= gailv ? true : false;
+            // Range(0,100) returns 0 through 99, so the chance is gailv%. Example: gailv 0 never
+            // gives true, and 100 or more always does.
+            return UnityEngine.Random.Range(0, 100) < gailv ? true : false;
         }
 
         private static float minFloat(float a, float b)
@@ -486,15 +486,14 @@ namespace SOLMEREN.Lib
         public static long ConvertTo10(string str)
         {
 
-            // The sum is an int and each power is converted to Int32, so strings of 7 or more
-            // digits can overflow. Characters not in X36 count as -1.
-            int s = 0;
+            // Characters not in X36 count as -1.
+            long s = 0;
             int len = str.Length;
 
             for (int i = len; i > 0; i--)
             {
 
-                s += X36.IndexOf(str[i - 1]) * Convert.ToInt32(Math.Pow(36, len - i));
+                s += X36.IndexOf(str[i - 1]) * Convert.ToInt64(Math.Pow(36, len - i));
             }
 
             return s;

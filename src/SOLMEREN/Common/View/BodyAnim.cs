@@ -55,9 +55,7 @@ namespace SOLMEREN.Common.View
                             templeBiger = gameObject.AddComponent<TweenScale>();
                         }
                         templeBiger.from = Vector3.zero;
-                        // The destination's world position is used as the target scale, not its
-                        // position.
-                        templeBiger.to = mDestination ? mDestination.position : Vector3.one;
+                        templeBiger.to = mDestination ? mDestination.localScale : Vector3.one;
                         // The curve rises to 1 at 0.84, overshoots to 1.05 at 0.92, and settles at
                         // 1, giving a small bounce on arrival. All entrance types use the same
                         // curve.
@@ -75,9 +73,9 @@ namespace SOLMEREN.Common.View
                         // Screen height is in pixels but is used as a local offset, so the start
                         // point depends on the UI root's scale.
                         templeFormTop.from = Vector3.zero + new Vector3(0, Screen.height, 0);
-                        // The destination's world position is assigned to TweenPosition, which
-                        // works in local space.
-                        templeFormTop.to = mDestination ? mDestination.position : Vector3.zero;
+                        // TweenPosition works in local space, so the destination's world position
+                        // is taken into the parent's space.
+                        templeFormTop.to = mDestination ? transform.parent.InverseTransformPoint(mDestination.position) : Vector3.zero;
                         templeFormTop.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                         templeFormTop.duration = mDuration;
                     }
@@ -90,7 +88,7 @@ namespace SOLMEREN.Common.View
                             templeFormBottom = gameObject.AddComponent<TweenPosition>();
                         }
                         templeFormBottom.from = Vector3.zero + new Vector3(0, -Screen.height, 0);
-                        templeFormBottom.to = mDestination ? mDestination.position : Vector3.zero;
+                        templeFormBottom.to = mDestination ? transform.parent.InverseTransformPoint(mDestination.position) : Vector3.zero;
                         templeFormBottom.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                         templeFormBottom.duration = mDuration;
                     }
@@ -103,7 +101,7 @@ namespace SOLMEREN.Common.View
                             templeFormLeft = gameObject.AddComponent<TweenPosition>();
                         }
                         templeFormLeft.from = Vector3.zero + new Vector3(-Screen.width, 0, 0);
-                        templeFormLeft.to = mDestination ? mDestination.position : Vector3.zero;
+                        templeFormLeft.to = mDestination ? transform.parent.InverseTransformPoint(mDestination.position) : Vector3.zero;
                         templeFormLeft.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                         templeFormLeft.duration = mDuration;
                     }
@@ -126,7 +124,7 @@ namespace SOLMEREN.Common.View
                             // requires mStartPos, the right-edge fallback does not run from this
                             // task.
                             templeFormRight.from = mStartPos != null ? mStartPos.Value : Vector3.zero + new Vector3(Screen.width, 0, 0);
-                            templeFormRight.to = mDestination ? temp : Vector3.zero;
+                            templeFormRight.to = mDestination ? transform.parent.InverseTransformPoint(temp) : Vector3.zero;
                             templeFormRight.animationCurve = new AnimationCurve(new Keyframe(0, 0, 0, 0), new Keyframe(0.84f, 1, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1, 1, -0.6249995f, -0.6249995f));
                             templeFormRight.duration = mDuration;
 
@@ -150,8 +148,8 @@ namespace SOLMEREN.Common.View
 
         void OnEnable()
         {
-            // Each enable restarts the entrance from its start values. For FormRight only the
-            // position tween is restarted; its scale tween is not.
+            // Each enable restarts the entrance forward from its start values, also after a
+            // reverse play.
             switch (animType)
             {
                 case AnimType.Biger:
@@ -159,8 +157,8 @@ namespace SOLMEREN.Common.View
                         TweenScale templeBiger = gameObject.GetComponent<TweenScale>();
                         if (templeBiger != null)
                         {
+                            templeBiger.PlayForward();
                             templeBiger.ResetToBeginning();
-                            templeBiger.enabled = true;
                         }
                     }
                     break;
@@ -169,8 +167,8 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormTop = gameObject.GetComponent<TweenPosition>();
                         if (templeFormTop != null)
                         {
+                            templeFormTop.PlayForward();
                             templeFormTop.ResetToBeginning();
-                            templeFormTop.enabled = true;
                         }
                     }
                     break;
@@ -179,8 +177,8 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormBottom = gameObject.GetComponent<TweenPosition>();
                         if (templeFormBottom != null)
                         {
+                            templeFormBottom.PlayForward();
                             templeFormBottom.ResetToBeginning();
-                            templeFormBottom.enabled = true;
                         }
                     }
                     break;
@@ -189,8 +187,8 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormLeft = gameObject.GetComponent<TweenPosition>();
                         if (templeFormLeft != null)
                         {
+                            templeFormLeft.PlayForward();
                             templeFormLeft.ResetToBeginning();
-                            templeFormLeft.enabled = true;
                         }
                     }
                     break;
@@ -199,8 +197,14 @@ namespace SOLMEREN.Common.View
                         TweenPosition templeFormRight = gameObject.GetComponent<TweenPosition>();
                         if (templeFormRight != null)
                         {
+                            templeFormRight.PlayForward();
                             templeFormRight.ResetToBeginning();
-                            templeFormRight.enabled = true;
+                        }
+                        TweenScale templeFormRightc = gameObject.GetComponent<TweenScale>();
+                        if (templeFormRightc != null)
+                        {
+                            templeFormRightc.PlayForward();
+                            templeFormRightc.ResetToBeginning();
                         }
                     }
                     break;
@@ -211,17 +215,29 @@ namespace SOLMEREN.Common.View
 
         public void BodyPlayReverse(EventDelegate.Callback data)
         {
-            // The finish callback is added to the position tween only, so it never fires for
-            // Biger, which has only a scale tween.
+            // The finish callback goes on the position tween, or on the scale tween where there is
+            // none (Biger). It removes itself when it runs, so later entrances do not call it.
+            UITweener owner = null;
+            EventDelegate finish = null;
+            finish = new EventDelegate(() =>
+            {
+                owner.RemoveOnFinished(finish);
+                data();
+            });
             if (gameObject && gameObject.GetComponent<TweenPosition>())
             {
                 gameObject.GetComponent<TweenPosition>().PlayReverse();
-                // AddOnFinished accumulates callbacks, so each call adds another one.
-                gameObject.GetComponent<TweenPosition>().AddOnFinished(data);
+                owner = gameObject.GetComponent<TweenPosition>();
+                owner.AddOnFinished(finish);
             }
             if (gameObject && gameObject.GetComponent<TweenScale>())
             {
                 gameObject.GetComponent<TweenScale>().PlayReverse();
+                if (owner == null)
+                {
+                    owner = gameObject.GetComponent<TweenScale>();
+                    owner.AddOnFinished(finish);
+                }
             }
         }
 
