@@ -5,7 +5,8 @@
  * with a full event name, and EventManager dispatches that name to the four handlers registered in
  * OnEnable. The handlers share CurrentAdname, the readiness flags and Item: a finished video posts
  * reward events and unlocks Item, while a failed check or video removes the GiftBagController ad
- * events. Audio is paused when a listed ad opens and resumed when its video succeeds or fails.
+ * events. Audio is paused when a listed ad opens and resumed, unless music is off, when its video
+ * succeeds or fails.
  */
 using System;
 using System.Collections.Generic;
@@ -162,7 +163,7 @@ public class ADManager : MonoBehaviour
             Item = null;
         }
 
-        SoundManager.SetAudioSourcePlay(true);
+        SoundManager.SetAudioSourcePlay(GameController.Instance.GetMusicSturt("MusicSturt") == 0);
 
         // CurrentAdname stays empty until OpenAd receives a listed name, and after that it holds
         // the last such name, so reporting is skipped only before any listed ad was opened.
@@ -181,7 +182,7 @@ public class ADManager : MonoBehaviour
         Singleton<GiftBagController>.Instance.RemoveMakeupAdEvent();
         Singleton<GiftBagController>.Instance.RemoveWeddingAdEvent();
         Item = null;
-        SoundManager.SetAudioSourcePlay(true);
+        SoundManager.SetAudioSourcePlay(GameController.Instance.GetMusicSturt("MusicSturt") == 0);
 
         if (CurrentAdname == "")
         {

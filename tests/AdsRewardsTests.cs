@@ -332,6 +332,11 @@ public class AdsRewardsTests
         Assert.True(bgm.enabled);
         Assert.True(Has("TJCustomEvent(onVideoFinish,AD_dj_mfzs)"));
         Assert.False(Has("TJCustomEvent(onVideoCompleted,AD_dj_mfzs)"));
+        GameController.Instance.SetMusicSturt("MusicSturt", 1);
+        gift.AddGameADEvent(() => { });
+        EngineHost.Run(0.1f);
+        Assert.False(bgm.enabled);
+        GameController.Instance.SetMusicSturt("MusicSturt", 0);
 
         AndroidActivity.Calls.Clear();
         ad.OpenAd("banner");
