@@ -147,7 +147,7 @@ public class ButtonEx : MonoBehaviour {
         natureAnimator = gameObject.GetComponent<Animator>() && gameObject.GetComponent<Animator>().enabled;
         // An enabled Animator that drives this transform would overwrite the pressed scale every
         // frame, so it is switched off while pressed and switched back on in UndoSubmit.
-        if (gameObject.GetComponent<Animator>()&& gameObject.GetComponent<Animator>().enabled)
+        if (natureAnimator)
         {
             gameObject.GetComponent<Animator>().enabled = false;
         }
