@@ -68,7 +68,7 @@ namespace Game.Hairdressing
                 }
                 if (dyr.isBubbleShow)
                 {
-                    dyr.SetDrySturt(2);
+                    dyr.SetDrySturt((int)TextureType.Wet);
                     dyr.SetWaterRun(true);
                     return;
                 }
