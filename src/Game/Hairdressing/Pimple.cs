@@ -57,10 +57,10 @@ namespace Game.Hairdressing
 
         private void CallBack()
         {
-            GameObject aa;
+            GameObject pimple;
             if (isPimple_1)
             {
-                aa = mPimple_1;
+                pimple = mPimple_1;
                 type_1 = StatusType.Hide;
                 if (NoviceGuidePanel.Instance.GetLevelSturt(6))
                 {
@@ -74,7 +74,7 @@ namespace Game.Hairdressing
 
             else
             {
-                aa = mPimple_2;
+                pimple = mPimple_2;
                 type_2 = StatusType.Hide;
                 if (NoviceGuidePanel.Instance.GetLevelSturt(7))
                 {
@@ -83,11 +83,11 @@ namespace Game.Hairdressing
             }
 
                 
-            if (aa)
+            if (pimple)
             {
                 // Colour is reset to white before hiding, so a later show starts at full alpha.
-                aa.GetComponent<UISprite>().color =SOLMEREN.Lib.ColorUtil.GetColorByString("FFFFFF");
-                aa.SetActive(false);
+                pimple.GetComponent<UISprite>().color =SOLMEREN.Lib.ColorUtil.GetColorByString("FFFFFF");
+                pimple.SetActive(false);
             }
 
 
