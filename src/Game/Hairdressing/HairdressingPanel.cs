@@ -874,7 +874,7 @@ namespace Game.Hairdressing
         GameObject oldItem;
         private List<GameObject> mItemList = new List<GameObject>();
         private List<ToolType_M> adBoolList = new List<ToolType_M>();
-        void PlayItemGridTween(ToolType_M index)
+        void PlayItemGridTween(ToolType_M type)
         {
             //刷新物体节点
             if (oldItem)
@@ -882,8 +882,8 @@ namespace Game.Hairdressing
                 oldItem.transform.localPosition = oldItem.GetComponent<TweenPosition>().from;
                 oldItem.transform.parent = mYiChu.transform;
             }
-            string NameNode = Enum.GetName(typeof(ToolType_M), index);
-            int index_A = Singleton<HairdressingModel>.Instance.ItemNumDic[index];
+            string NameNode = Enum.GetName(typeof(ToolType_M), type);
+            int itemCount = Singleton<HairdressingModel>.Instance.ItemNumDic[type];
 
             mItemList.Clear();
             //找到物体节点
@@ -906,16 +906,16 @@ namespace Game.Hairdressing
             //设置克隆物体数量
             if (mItemList.Count == 0)
             {
-                SetListItemNum(mItemList, index_A, item);
+                SetListItemNum(mItemList, itemCount, item);
             }
             //--
             bool isOne = false;
             // adBoolList records categories already shown, so the ad-lock pass below runs only on
             // the first opening of each category on this panel.
-            if (adBoolList.IndexOf(index) == -1)
+            if (adBoolList.IndexOf(type) == -1)
             {
                 isOne = true;
-                adBoolList.Add(index);
+                adBoolList.Add(type);
             }
             //赋值物体图片
             for (int i = 0; i < mItemList.Count; i++)
@@ -926,16 +926,16 @@ namespace Game.Hairdressing
                 SOLMEREN.Lib.GameObjectData.Get(mItemList[i]).SetValue(i);
 
                 // Items past the end of the model's flag list have no ad lock.
-                if (isOne && i < Singleton<HairdressingModel>.Instance.ItemPlayAdDic[index].Count)
+                if (isOne && i < Singleton<HairdressingModel>.Instance.ItemPlayAdDic[type].Count)
                 {
                     // If either the makeup ad or the game ad is not enabled, the item's ad flag is
                     // cleared, which permanently unlocks it in the shared model for this run.
                     if (!Singleton<GiftBagController>.Instance.GetGameAdBool(eGameLogicEventType.PlayMakeupAd) || !Singleton<GiftBagController>.Instance.GetGameAdBool(eGameLogicEventType.PlayGameAd))
                     {
-                        Singleton<HairdressingModel>.Instance.ItemPlayAdDic[index][i] = false;
+                        Singleton<HairdressingModel>.Instance.ItemPlayAdDic[type][i] = false;
                     }
-                    Singleton<GameController>.Instance.SetAdLockIyemSturt(mItemList[i], Singleton<HairdressingModel>.Instance.ItemPlayAdDic[index][i], Enum.GetName(typeof(ToolType_M), index) + "_" + i);
-                    if (Singleton<HairdressingModel>.Instance.ItemPlayAdDic[index][i])
+                    Singleton<GameController>.Instance.SetAdLockIyemSturt(mItemList[i], Singleton<HairdressingModel>.Instance.ItemPlayAdDic[type][i], Enum.GetName(typeof(ToolType_M), type) + "_" + i);
+                    if (Singleton<HairdressingModel>.Instance.ItemPlayAdDic[type][i])
                     {
                         // Ad-locked items are hidden while no video ad is ready, so the player
                         // never sees a locked item they cannot unlock.
