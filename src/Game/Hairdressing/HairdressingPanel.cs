@@ -980,39 +980,39 @@ namespace Game.Hairdressing
         /// <summary>
         /// 设置克隆物体数量
         /// </summary>
-        /// <param name="temp"></param>
-        /// <param name="num"></param>
+        /// <param name="items"></param>
+        /// <param name="count"></param>
         /// <param name="item"></param>
-        void SetListItemNum(List<GameObject> temp, int num, GameObject item)
+        void SetListItemNum(List<GameObject> items, int count, GameObject item)
         {
-            if (temp.Count == num)
+            if (items.Count == count)
             {
                 return;
             }
-            if (temp.Count > num)
+            if (items.Count > count)
             {
-                // With more than num items, the start index and removal-while-advancing mean only
-                // some of the surplus items go; for a list of 5 and num 2 it starts at i=2,
+                // With more than count items, the start index and removal-while-advancing mean only
+                // some of the surplus items go; for a list of 5 and count 2 it starts at i=2,
                 // removes index 2, then index 3, leaving 3 items.
-                for (int i = temp.Count - num - 1; i < temp.Count; i++)
+                for (int i = items.Count - count - 1; i < items.Count; i++)
                 {
-                    Destroy(temp[i]);
-                    temp.RemoveAt(i);
+                    Destroy(items[i]);
+                    items.RemoveAt(i);
                 }
                 return;
             }
-            if (temp.Count < num)
+            if (items.Count < count)
             {
-                // The upper bound is temp.Count + num rather than num, so from an empty list it
-                // adds exactly num clones, and from a list of 2 with num 5 it adds 7.
-                for (int i = temp.Count, add = temp.Count + num; i < add; i++)
+                // The upper bound is items.Count + count rather than count, so from an empty list it
+                // adds exactly count clones, and from a list of 2 with count 5 it adds 7.
+                for (int i = items.Count, add = items.Count + count; i < add; i++)
                 {
                     GameObject go = Instantiate(item) as GameObject;
                     go.transform.SetParent(item.transform.parent.GetComponentInChildren<UIGrid>().transform);
                     go.transform.localPosition = Vector3.zero;
                     go.transform.localScale = Vector3.one;
                     go.SetActive(true);
-                    temp.Add(go);
+                    items.Add(go);
                 }
             }
         }
