@@ -1007,7 +1007,7 @@ namespace Game.Hairdressing
                 // adds exactly count clones, and from a list of 2 with count 5 it adds 7.
                 for (int i = items.Count, add = items.Count + count; i < add; i++)
                 {
-                    GameObject go = Instantiate(item) as GameObject;
+                    GameObject go = Instantiate(item);
                     go.transform.SetParent(item.transform.parent.GetComponentInChildren<UIGrid>().transform);
                     go.transform.localPosition = Vector3.zero;
                     go.transform.localScale = Vector3.one;
