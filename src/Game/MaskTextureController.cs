@@ -210,7 +210,7 @@ namespace Game
             }
         }
 
-        private void SetDepthOrResetDepth(ref int depth, bool isTrue1, string isTrue2, GameObject go, int startDepth)
+        private void SetDepthOrResetDepth(ref int depth, bool isOverflow, string prefix, GameObject go, int startDepth)
         {
             // Each activation raises the depth by one so the latest mask draws above earlier ones
             // in the same band.
@@ -218,7 +218,7 @@ namespace Game
             go.GetComponent<UITexture>().depth = depth;
             // The overflow test uses the value from before the increment, so brow masks renumber
             // after the depth has reached 101.
-            if (isTrue1)
+            if (isOverflow)
             {
                 // Sorting a copy by current depth keeps the relative order when the band is
                 // renumbered from startDepth plus 1, and the shared list keeps its child order.
@@ -229,7 +229,7 @@ namespace Game
                 {
                     // Only masks with the same prefix are renumbered, though brow, lipstick and
                     // blusher share one counter.
-                    if (byDepth[i].name.Split('_')[0] == isTrue2)
+                    if (byDepth[i].name.Split('_')[0] == prefix)
                     {
                         depth++;
                         byDepth[i].gameObject.GetComponent<UITexture>().depth = depth;
