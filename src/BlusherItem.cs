@@ -28,14 +28,14 @@ public class BlusherItem : MonoBehaviour
 	{
 		// The item index comes from the data attached to the clicked object, not from the public
 		// type field.
-		int num = (int)GameObjectData.Get(btn).Data;
+		int index = (int)GameObjectData.Get(btn).Data;
 		if (!mMaskTextureController)
 		{
 			mMaskTextureController = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController;
 		}
 		// Builds the enum name from the index, for example 3 gives BlusherMaskTexture_3.
 		// Enum.Parse throws if that member does not exist.
-		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "BlusherMaskTexture_" + num);
+		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "BlusherMaskTexture_" + index);
 		// Clicking the already selected swatch does nothing, so the frame, mask and analytics are
 		// not reapplied.
 		if (maskTextureType != enumOne)
