@@ -25,13 +25,13 @@ public class BrowItem : MonoBehaviour
 
 	public void OnClickItem(GameObject btn)
 	{
-		int num = (int)GameObjectData.Get(btn).Data;
+		int index = (int)GameObjectData.Get(btn).Data;
 		if (!mMaskTextureController)
 		{
 			mMaskTextureController = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController;
 		}
 		// For example, index 2 gives BrowMaskTexture_2. An unknown name throws.
-		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "BrowMaskTexture_" + num);
+		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "BrowMaskTexture_" + index);
 		// A repeated click on the current swatch is ignored.
 		if (maskTextureType != enumOne)
 		{
