@@ -25,13 +25,13 @@ public class EyeLinerItem : MonoBehaviour
 
 	public void OnClickItem(GameObject btn)
 	{
-		int num = (int)GameObjectData.Get(btn).Data;
+		int index = (int)GameObjectData.Get(btn).Data;
 		if (!mMaskTextureController)
 		{
 			mMaskTextureController = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController;
 		}
 		// For example, index 1 gives YanYingMaskTexture_1. Enum.Parse throws on a missing member.
-		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "YanYingMaskTexture_" + num);
+		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "YanYingMaskTexture_" + index);
 		// Re-clicking the selected swatch skips the mask change and the tutorial step.
 		if (maskTextureType != enumOne)
 		{
