@@ -25,14 +25,14 @@ public class EyeShadowItem : MonoBehaviour
 
 	public void OnClickItem(GameObject btn)
 	{
-		int num = (int)GameObjectData.Get(btn).Data;
+		int index = (int)GameObjectData.Get(btn).Data;
 		if (!mMaskTextureController)
 		{
 			mMaskTextureController = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController;
 		}
 		// For example, index 4 gives EyeShadowhMaskTexture_4. The prefix must match the enum
 		// member names exactly.
-		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "EyeShadowhMaskTexture_" + num);
+		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "EyeShadowhMaskTexture_" + index);
 		if (maskTextureType != enumOne)
 		{
 			// Hide the old mask first, then start the new one.
