@@ -28,7 +28,7 @@ public class EyelashItm : MonoBehaviour
 
 	private void OnClickItem(GameObject btn)
 	{
-		int num = (int)GameObjectData.Get(btn).Data;
+		int index = (int)GameObjectData.Get(btn).Data;
 		// Without an EyeController the click changes neither the selection frame nor the lashes.
 		if (!dyr)
 		{
@@ -43,7 +43,7 @@ public class EyelashItm : MonoBehaviour
 		}
 		base.transform.Find("DiKuang").GetComponent<UISprite>().spriteName = "ItemDiKuang_1";
 		base.transform.Find("DiKuang").GetComponent<UISprite>().MakePixelPerfect();
-		dyr.SetJieMao(num);
+		dyr.SetJieMao(index);
 		oldGameObject = base.gameObject;
 		if (HairdressingController.Instance.mHairdressingPanel.isOnece)
 		{
