@@ -23,16 +23,16 @@ public class LipstickItem : MonoBehaviour
 
 	private void OnClickItem(GameObject btn)
 	{
-		int num = (int)GameObjectData.Get(btn).Data;
+		int index = (int)GameObjectData.Get(btn).Data;
 		if (!mMaskTextureController)
 		{
 			mMaskTextureController = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController;
 		}
-		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "LipstickMaskTexture_" + num);
+		MaskTextureType maskTextureType = (MaskTextureType)Enum.Parse(typeof(MaskTextureType), "LipstickMaskTexture_" + index);
 		if (maskTextureType != enumOne)
 		{
 			// For example, index 2 shows the sprite lipstick_2 and the mask LipstickMaskTexture_2.
-			HairdressingController.Instance.mHairdressingPanel.mLipstick.spriteName = "lipstick_" + num;
+			HairdressingController.Instance.mHairdressingPanel.mLipstick.spriteName = "lipstick_" + index;
 			mMaskTextureController.SetMaskTextrueHide(enumOne);
 			mMaskTextureController.SetMaskTextrueSturt(maskTextureType);
 			enumOne = maskTextureType;
