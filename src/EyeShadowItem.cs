@@ -39,7 +39,7 @@ public class EyeShadowItem : MonoBehaviour
 			mMaskTextureController.SetMaskTextrueHide(enumOne);
 			mMaskTextureController.SetMaskTextrueSturt(maskTextureType);
 			enumOne = maskTextureType;
-			if ((bool)oldGameObject)
+			if (oldGameObject)
 			{
 				oldGameObject.transform.Find("DiKuang").GetComponent<UISprite>().spriteName = "ItemDiKuang_0";
 				oldGameObject.transform.Find("DiKuang").GetComponent<UISprite>().MakePixelPerfect();
