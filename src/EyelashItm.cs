@@ -36,7 +36,7 @@ public class EyelashItm : MonoBehaviour
 		}
 		// Unlike the mask items, there is no same-item check, so repeated clicks reapply the
 		// style.
-		if ((bool)oldGameObject)
+		if (oldGameObject)
 		{
 			oldGameObject.transform.Find("DiKuang").GetComponent<UISprite>().spriteName = "ItemDiKuang_0";
 			oldGameObject.transform.Find("DiKuang").GetComponent<UISprite>().MakePixelPerfect();
