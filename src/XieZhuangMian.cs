@@ -19,11 +19,11 @@ public class XieZhuangMian : GamePropsDrag
 		Type = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController.CurrentType;
 		// The category is the enum name before the first underscore, for example BrowMaskTexture_2
 		// gives BrowMaskTexture.
-		string text = Enum.GetName(typeof(MaskTextureType), Type).Split('_')[0];
+		string category = Enum.GetName(typeof(MaskTextureType), Type).Split('_')[0];
 		List<MaskTextureType> typeList = HairdressingController.Instance.mHairdressingPanel.mMaskTextureController.TypeList;
 		for (int i = 0; i < typeList.Count; i++)
 		{
-			if (text == Enum.GetName(typeof(MaskTextureType), typeList[i]).Split('_')[0])
+			if (category == Enum.GetName(typeof(MaskTextureType), typeList[i]).Split('_')[0])
 			{
 				// Collected masks are the ones OpenEyes stops painting. The list is cleared there,
 				// so a close without an open keeps adding duplicates.
