@@ -131,8 +131,8 @@ public class ChangeTexturePixel : MonoBehaviour
         // Returns true as soon as any pixel differs from transparent black, that is, once anything
         // has been painted or revealed; an untouched texture returns false after all pixels are
         // scanned.
-        Color[] a = MyTex.GetPixels();
-        foreach (Color c in a)
+        Color[] pixels = MyTex.GetPixels();
+        foreach (Color c in pixels)
         {
             if (c != new Color(0,0,0,0))
             {
@@ -299,17 +299,17 @@ public class ChangeTexturePixel : MonoBehaviour
         float t = 1f / segments;
         // Holds segments - 1 inner points, so segments must be at least 1; Update makes sure of
         // that.
-        Vector2[] array = new Vector2[segments - 1];
-        for (int i = 0; i < array.Length; i++)
+        Vector2[] innerPoints = new Vector2[segments - 1];
+        for (int i = 0; i < innerPoints.Length; i++)
         {
             float t1 = t * (i + 1);
             // Quadratic Bezier that starts at mid when t1 is 0, ends at end when t1 is 1 and bends
             // towards start as its control point.
-            array[i] = (1 - t1) * (1 - t1) * mid + 2 * t1 * (1 - t1) * start + t1 * t1 * end;
+            innerPoints[i] = (1 - t1) * (1 - t1) * mid + 2 * t1 * (1 - t1) * start + t1 * t1 * end;
         }
         List<Vector2> list = new List<Vector2>();
         list.Add(mid);
-        list.AddRange(array);
+        list.AddRange(innerPoints);
         list.Add(end);
         // Returns segments + 1 points, always starting with mid and ending with end.
         return list.ToArray();
