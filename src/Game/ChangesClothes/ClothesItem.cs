@@ -74,30 +74,30 @@ namespace Game.ChangesClothes
             }
             Singleton<ChangesClothesController>.Instance.mChangesClothesPanel.isOnece = false;
 
-            string str = "";
+            string eventName = "";
             switch (type)
             {
-                case ClothesType.FaXingGirl: str = "enter_gongz_1"; break;
-                case ClothesType.ChangQun: str = "enter_gongz_2"; break;
-                case ClothesType.DuanQun: str = "enter_gongz_3"; break;
-                case ClothesType.TouShi: str = "enter_gongz_4"; break;
-                case ClothesType.ShouTao: str = "enter_gongz_5"; break;
-                case ClothesType.XieZiGirl: str = "enter_gongz_6"; break;
-                case ClothesType.PengHua: str = "enter_gongz_7"; break;
-                case ClothesType.ErHuan: str = "enter_gongz_8"; break;
-                case ClothesType.XiangLian: str = "enter_gongz_9"; break;
-                case ClothesType.FaXingBody: str = "enter_wangz_1"; break;
-                case ClothesType.ChenYi: str = "enter_wangz_2"; break;
-                case ClothesType.WaiYi: str = "enter_wangz_3"; break;
-                case ClothesType.LingDai: str = "enter_wangz_4"; break;
-                case ClothesType.XieZiBody: str = "enter_wangz_5"; break;
+                case ClothesType.FaXingGirl: eventName = "enter_gongz_1"; break;
+                case ClothesType.ChangQun: eventName = "enter_gongz_2"; break;
+                case ClothesType.DuanQun: eventName = "enter_gongz_3"; break;
+                case ClothesType.TouShi: eventName = "enter_gongz_4"; break;
+                case ClothesType.ShouTao: eventName = "enter_gongz_5"; break;
+                case ClothesType.XieZiGirl: eventName = "enter_gongz_6"; break;
+                case ClothesType.PengHua: eventName = "enter_gongz_7"; break;
+                case ClothesType.ErHuan: eventName = "enter_gongz_8"; break;
+                case ClothesType.XiangLian: eventName = "enter_gongz_9"; break;
+                case ClothesType.FaXingBody: eventName = "enter_wangz_1"; break;
+                case ClothesType.ChenYi: eventName = "enter_wangz_2"; break;
+                case ClothesType.WaiYi: eventName = "enter_wangz_3"; break;
+                case ClothesType.LingDai: eventName = "enter_wangz_4"; break;
+                case ClothesType.XieZiBody: eventName = "enter_wangz_5"; break;
             }
 
-            if (str == "")
+            if (eventName == "")
             {
                 return;
             }
-            ADManager.Instance.TJCustomEvent(str);
+            ADManager.Instance.TJCustomEvent(eventName);
         }
         public ClothesType type;
         public static GameObject oldGameObject;
