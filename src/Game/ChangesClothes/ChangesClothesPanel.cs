@@ -136,7 +136,7 @@ namespace Game.ChangesClothes
 
             ADManager.Instance.StartLevel(isTrue ? "enter_gongz" : "enter_wangz");
             // isGirl still holds the previous figure here, so this is true only when a bride
-            // session is followed by another Show; aaa then restarts the wrap content.
+            // session is followed by another Show; SelectFirstTab then restarts the wrap content.
             isGirlGoToBoy = false;
             if (isGirl)
             {
@@ -201,7 +201,7 @@ namespace Game.ChangesClothes
             mClothesTypeGrid.GetComponent<UICenterOnChild>().onCenter -= OnCenterCallback;
             mClothesTypeGrid.GetComponent<UICenterOnChild>().onCenter += OnCenterCallback;
             mClothesTypeGrid.GetComponent<UICenterOnChild>().enabled = true;
-            StartCoroutine(aaa());
+            StartCoroutine(SelectFirstTab());
 
             mDianParent.transform.parent.localPosition = new Vector3( isGirl? 0 : 65 ,0,0);
             transform.Find("Bg").GetComponent<UISprite>().spriteName = isGirl ? "GirlBg" : "BodyBg";
@@ -212,7 +212,7 @@ namespace Game.ChangesClothes
         /// Waits a frame so the new tabs exist and the grid has repositioned before centering on
         /// the first tab.
         /// </summary>
-        private IEnumerator aaa()
+        private IEnumerator SelectFirstTab()
         {
 
             yield return null;
