@@ -296,27 +296,27 @@ namespace Game.ChangesClothes
                  oldName = "";
             }
 
-            string str = "";
+            string levelName = "";
             switch ( type)
             {
-                case ClothesType.FaXingGirl:         str = "enter_gongz_1";        break;
-                case ClothesType.ChangQun :         str = "enter_gongz_2";        break;
-                case ClothesType.DuanQun:         str = "enter_gongz_3";        break;
-                case ClothesType.TouShi :         str = "enter_gongz_4";        break;
-                case ClothesType.ShouTao:         str = "enter_gongz_5";        break;
-                case ClothesType.XieZiGirl:         str = "enter_gongz_6";        break;
-                case ClothesType.PengHua:         str = "enter_gongz_7";        break;
-                case ClothesType.ErHuan:          str = "enter_gongz_8";        break;
-                case ClothesType.XiangLian :         str = "enter_gongz_9";        break;
-                case ClothesType.FaXingBody:         str = "enter_wangz_1";        break;
-                case ClothesType.ChenYi :         str = "enter_wangz_2";        break;
-                case ClothesType.WaiYi:         str = "enter_wangz_3";        break;
-                case ClothesType.LingDai:         str = "enter_wangz_4";        break;
-                case ClothesType.XieZiBody :         str = "enter_wangz_5";        break;
+                case ClothesType.FaXingGirl:         levelName = "enter_gongz_1";        break;
+                case ClothesType.ChangQun :         levelName = "enter_gongz_2";        break;
+                case ClothesType.DuanQun:         levelName = "enter_gongz_3";        break;
+                case ClothesType.TouShi :         levelName = "enter_gongz_4";        break;
+                case ClothesType.ShouTao:         levelName = "enter_gongz_5";        break;
+                case ClothesType.XieZiGirl:         levelName = "enter_gongz_6";        break;
+                case ClothesType.PengHua:         levelName = "enter_gongz_7";        break;
+                case ClothesType.ErHuan:          levelName = "enter_gongz_8";        break;
+                case ClothesType.XiangLian :         levelName = "enter_gongz_9";        break;
+                case ClothesType.FaXingBody:         levelName = "enter_wangz_1";        break;
+                case ClothesType.ChenYi :         levelName = "enter_wangz_2";        break;
+                case ClothesType.WaiYi:         levelName = "enter_wangz_3";        break;
+                case ClothesType.LingDai:         levelName = "enter_wangz_4";        break;
+                case ClothesType.XieZiBody :         levelName = "enter_wangz_5";        break;
             }
 
-            ADManager.Instance.StartLevel(str);
-            oldName = str;
+            ADManager.Instance.StartLevel(levelName);
+            oldName = levelName;
         }
         
 
