@@ -378,16 +378,16 @@ namespace Game.ChangesClothes
             }   
             
                        
-            var temp = System.Enum.GetName(typeof(ClothesType), index);
+            var typeName = System.Enum.GetName(typeof(ClothesType), index);
             // Item count from the model, used only when the category grid has no active children.
-            var num = ChangesClothesModel.Instance.ClothesItemNumDic[(ClothesType)index];
+            var itemCount = ChangesClothesModel.Instance.ClothesItemNumDic[(ClothesType)index];
             mItemList.Clear();
             // A child object under mGridParent must be named after the ClothesType value; Find
             // returns null otherwise.
-            GameObject start = mGridParent.Find(temp).GetComponentInChildren<UISprite>(true).gameObject;
+            GameObject start = mGridParent.Find(typeName).GetComponentInChildren<UISprite>(true).gameObject;
 
             
-            UIGrid tempGrid = mGridParent.Find(temp).GetComponent<UIGrid>();
+            UIGrid tempGrid = mGridParent.Find(typeName).GetComponent<UIGrid>();
             tempGrid.transform.parent = mItemParent;
                                 
 
@@ -403,7 +403,7 @@ namespace Game.ChangesClothes
 
             if (mItemList.Count == 0 )
             {
-                SetListItemNum(mItemList, num, start);
+                SetListItemNum(mItemList, itemCount, start);
             }
             
 
