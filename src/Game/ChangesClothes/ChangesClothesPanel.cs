@@ -496,36 +496,36 @@ namespace Game.ChangesClothes
         /// 物品创建
         /// </summary>
         /// <param name="num"></param>
-        private void SetListItemNum(List<GameObject> temp,int num,GameObject item)
+        private void SetListItemNum(List<GameObject> list,int num,GameObject item)
         {
             // Makes the list hold num objects, cloning item under the grid in its parent.
-            if (temp.Count == num)
+            if (list.Count == num)
             {
                 return;
             }
-            if ( temp.Count > num )
+            if ( list.Count > num )
             {
                 // Removes while indexing forward, so it skips entries and does not always reach
                 // num.
-                for( int i = temp.Count - num - 1 ; i < temp.Count; i++ )
+                for( int i = list.Count - num - 1 ; i < list.Count; i++ )
                 {
-                    Destroy(temp[i]);
-                    temp.RemoveAt(i);
+                    Destroy(list[i]);
+                    list.RemoveAt(i);
                 }            
                 return;
             }
-            if ( temp.Count < num )
+            if ( list.Count < num )
             {
-                // The upper bound is temp.Count + num, so num more are added, giving Count + num
+                // The upper bound is list.Count + num, so num more are added, giving Count + num
                 // in total; e.g. 2 existing and num 5 gives 7.
-                for ( int k = temp.Count, j = temp.Count + num; k < j; k++)
+                for ( int k = list.Count, j = list.Count + num; k < j; k++)
                 {
-                    GameObject obj = GameObject.Instantiate(item);
-                    obj.transform.SetParent(item.transform.parent.GetComponentInChildren<UIGrid>().transform);
-                    obj.transform.localPosition = Vector3.zero;
-                    obj.transform.localScale = Vector3.one;
-                    obj.SetActive(true);
-                    temp.Add(obj);
+                    GameObject clone = GameObject.Instantiate(item);
+                    clone.transform.SetParent(item.transform.parent.GetComponentInChildren<UIGrid>().transform);
+                    clone.transform.localPosition = Vector3.zero;
+                    clone.transform.localScale = Vector3.one;
+                    clone.SetActive(true);
+                    list.Add(clone);
                 }                
             }           
         }
