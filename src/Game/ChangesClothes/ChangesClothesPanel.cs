@@ -170,7 +170,7 @@ namespace Game.ChangesClothes
             mFigureContrller.SetData(); 
 
             // Lists were just cleared, so this creates exactly 9 or 5 tabs from the template.
-            SetListItemNum(mClothesList,isGirl? 9 : 5,mClothesItem);
+            SetListItemNum(mClothesList,isGirl? ChangesClothesModel.GirlButtonNum : ChangesClothesModel.BodyButtonNum,mClothesItem);
             for (int i = 0; i < mClothesList.Count; i++)
             {
              
