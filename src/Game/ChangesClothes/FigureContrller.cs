@@ -149,7 +149,7 @@ namespace Game.ChangesClothes
 
             if (Singleton<ChangesClothesModel>.Instance.IsGirl)
             {
-                StartCoroutine(aaa());
+                StartCoroutine(SetSalonHairWhenReady());
             }
 
             SetPlayerSturt(ClothesType.ChangQun);
@@ -174,7 +174,7 @@ namespace Game.ChangesClothes
         /// Waits until the bride's UIPanel exists, then updates DryController to match whether a
         /// hair style is stored.
         /// </summary>
-        private IEnumerator aaa()
+        private IEnumerator SetSalonHairWhenReady()
         {
             yield return new WaitUntil(() => girl.GetComponentInChildren<UIPanel>() != null );
 
