@@ -256,10 +256,9 @@ namespace Game.Wedding
                 ADManager.Instance.TJCustomEvent(oldName);
             }
 
-            // type == 0 is Arch, given the Enum.GetName naming; any type other than Arch or Carpet
-            // falls through to the column.
-            int aa = type == 0 ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
-            GameObject st = type == 0 ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
+            // Any type other than Arch or Carpet falls through to the column.
+            int aa = type == SpriteType.Arch ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
+            GameObject st = type == SpriteType.Arch ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
             switch (type)
             {
                 case SpriteType.Arch:
@@ -309,8 +308,8 @@ namespace Game.Wedding
                 isOnece = false;
                 ADManager.Instance.TJCustomEvent(oldName);
             }
-            int aa = type == 0 ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
-            GameObject s = type == 0 ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
+            int aa = type == SpriteType.Arch ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
+            GameObject s = type == SpriteType.Arch ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
 
             switch (type)
             {
