@@ -257,8 +257,8 @@ namespace Game.Wedding
             }
 
             // Any type other than Arch or Carpet falls through to the column.
-            int aa = type == SpriteType.Arch ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
-            GameObject st = type == SpriteType.Arch ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
+            int styleIndex = type == SpriteType.Arch ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
+            GameObject part = type == SpriteType.Arch ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
             switch (type)
             {
                 case SpriteType.Arch:
@@ -271,10 +271,10 @@ namespace Game.Wedding
                     columnIndex++;
                     break;
             }
-            // aa is a copy taken before the increment, so it moves in step with the stored index;
-            // going past 3 wraps both to 1.
-            aa++;
-            if (aa > 3)
+            // styleIndex is a copy taken before the increment, so it moves in step with the stored
+            // index; going past 3 wraps both to 1.
+            styleIndex++;
+            if (styleIndex > 3)
             {
                 switch (type)
                 {
@@ -288,12 +288,12 @@ namespace Game.Wedding
                         columnIndex = 1;
                         break;
                 }
-                aa = 1;
+                styleIndex = 1;
             }
             // The sprite name is the enum name plus the index, for example Carpet with 3 gives
             // "Carpet_3".
-            st.GetComponent<UISprite>().spriteName = Enum.GetName(typeof(SpriteType), (int)type) + "_" + aa;
-            st.GetComponent<UISprite>().MakePixelPerfect();
+            part.GetComponent<UISprite>().spriteName = Enum.GetName(typeof(SpriteType), (int)type) + "_" + styleIndex;
+            part.GetComponent<UISprite>().MakePixelPerfect();
         }
         void RightButton(GameObject go)
         {
@@ -308,8 +308,8 @@ namespace Game.Wedding
                 isOnece = false;
                 ADManager.Instance.TJCustomEvent(oldName);
             }
-            int aa = type == SpriteType.Arch ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
-            GameObject s = type == SpriteType.Arch ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
+            int styleIndex = type == SpriteType.Arch ? archIndex : type == SpriteType.Carpet ? carpetIndex : columnIndex;
+            GameObject part = type == SpriteType.Arch ? mArch.gameObject : type == SpriteType.Carpet ? mCarpet.gameObject : mColumn.gameObject;
 
             switch (type)
             {
@@ -324,8 +324,8 @@ namespace Game.Wedding
                     break;
             }
             // Going below 1 wraps both the copy and the stored index to 3.
-            aa--;
-            if (aa <= 0)
+            styleIndex--;
+            if (styleIndex <= 0)
             {
                 switch (type)
                 {
@@ -339,10 +339,10 @@ namespace Game.Wedding
                         columnIndex = 3;
                         break;
                 }
-                aa = 3;
+                styleIndex = 3;
             }
-            s.GetComponent<UISprite>().spriteName = Enum.GetName(typeof(SpriteType), (int)type) + "_" + aa;
-            s.GetComponent<UISprite>().MakePixelPerfect();
+            part.GetComponent<UISprite>().spriteName = Enum.GetName(typeof(SpriteType), (int)type) + "_" + styleIndex;
+            part.GetComponent<UISprite>().MakePixelPerfect();
         }
         //换装女孩
         public void Transformers_Girl(GameObject girl)
