@@ -226,21 +226,21 @@ namespace Game.Wedding
                 ADManager.Instance.FinishLevel(oldName);
                 oldName = "";
             }
-            string text = "";
+            string levelName = "";
             switch (type)
             {
                 case SpriteType.Arch:
-                    text = "enter_hunli_3";
+                    levelName = "enter_hunli_3";
                     break;
                 case SpriteType.Column:
-                    text = "enter_hunli_1";
+                    levelName = "enter_hunli_1";
                     break;
                 case SpriteType.Carpet:
-                    text = "enter_hunli_2";
+                    levelName = "enter_hunli_2";
                     break;
             }
-            ADManager.Instance.StartLevel(text);
-            oldName = text;
+            ADManager.Instance.StartLevel(levelName);
+            oldName = levelName;
         }
         void LeftButton(GameObject go)
         {
