@@ -17,7 +17,7 @@ namespace Game.Wedding
             {
                 // The panel is reused while mWeddingPanel is set; the panel clears this field when
                 // it destroys itself.
-                GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Wedding/WeddingPanel")) as GameObject;
+                GameObject go = GameObject.Instantiate(Resources.Load<GameObject>("Wedding/WeddingPanel"));
                 go.transform.parent = GameObject.Find("UI Root").transform;
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localEulerAngles = Vector3.zero;
