@@ -61,8 +61,8 @@ public class GameController : Singleton<GameController>
     public void SetAdLockIyemSturt(GameObject go, bool isTrue, string _data)
     {
         // Passing true also finds an AdLock on an inactive child.
-        var component = go.GetComponentInChildren<AdLock>(true);
-        GameObjectData.Get(component.gameObject).SetValue(_data);
-        component.SetLockSturt(isTrue);
+        var adLock = go.GetComponentInChildren<AdLock>(true);
+        GameObjectData.Get(adLock.gameObject).SetValue(_data);
+        adLock.SetLockSturt(isTrue);
     }
 }
