@@ -160,29 +160,29 @@ public class NoviceGuidePanel : SingletonMonoBehaviour<NoviceGuidePanel> {
     /// Expects at least two TweenPosition components: the first plays, then on finish the second
     /// plays and is hidden after a delay of 2.
     /// </summary>
-    public void PlayTween(TweenPosition[] array)
+    public void PlayTween(TweenPosition[] tweens)
     {
-        array[0].gameObject.SetActive(true);
-        array[0].ResetToBeginning();
-        array[0].PlayForward();
+        tweens[0].gameObject.SetActive(true);
+        tweens[0].ResetToBeginning();
+        tweens[0].PlayForward();
         // Clearing old finish handlers first stops repeated plays from stacking callbacks and
         // starting the second tween several times.
-        if (array[0].onFinished != null)
+        if (tweens[0].onFinished != null)
         {
-            array[0].onFinished.Clear();
+            tweens[0].onFinished.Clear();
         }
-        if(array[0].mTemp !=null)
+        if(tweens[0].mTemp !=null)
         {
-            array[0].mTemp.Clear();
+            tweens[0].mTemp.Clear();
         }
-        array[0].AddOnFinished(delegate () 
+        tweens[0].AddOnFinished(delegate () 
         {
-            array[0].enabled = false;
-            array[1].PlayForward();
+            tweens[0].enabled = false;
+            tweens[1].PlayForward();
 
             GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() => {
-                array[1].gameObject.SetActive(false);
-                array[1].enabled = false;
+                tweens[1].gameObject.SetActive(false);
+                tweens[1].enabled = false;
             }), 2);
         });
     }
