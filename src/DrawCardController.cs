@@ -139,13 +139,13 @@ public class DrawCardController : Singleton<DrawCardController> {
         {
             PlayerPrefs.SetInt("BiZhong", 1);
             PlayerPrefs.SetString(DrawCardAwardType.NvZhuang_0.ToString(), DateTime.Now.ToShortDateString().ToString());
-            return 2;
+            return (int)DrawCardAwardType.NvZhuang_0;
         }
         else if (PlayerPrefs.GetInt("BiZhong") == 1)
         {
             PlayerPrefs.SetInt("BiZhong", 2);
             PlayerPrefs.SetString(DrawCardAwardType.MeiZhuang_1.ToString(), DateTime.Now.ToShortDateString().ToString());
-            return 8;
+            return (int)DrawCardAwardType.MeiZhuang_1;
         }
         else
         {
