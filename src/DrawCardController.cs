@@ -28,32 +28,32 @@ public class DrawCardController : Singleton<DrawCardController> {
     /// </summary>
     public bool GetPossess(string str)
     {
-        bool isBool = false;
+        bool isPossess = false;
         switch (Singleton<GameController>.Instance.mCurrentPanelType)
         {
             case PanelType.BeautyMakeup:
 
-                isBool = GetBool(DrawCardAwardType.MeiZhuang_1,str) ? true : isBool;
-                isBool = GetBool(DrawCardAwardType.MeiZhuang_2, str) ? true : isBool;
+                isPossess = GetBool(DrawCardAwardType.MeiZhuang_1,str) ? true : isPossess;
+                isPossess = GetBool(DrawCardAwardType.MeiZhuang_2, str) ? true : isPossess;
                 break;
 
             case PanelType.ChangesClothes_Gril:
-                isBool = GetBool(DrawCardAwardType.NvZhuang_1, str) ? true : isBool;
-                isBool = GetBool(DrawCardAwardType.NvZhuang_2, str) ? true : isBool;
-                isBool = GetBool(DrawCardAwardType.NvZhuang_0, str) ? true : isBool;
-                isBool = GetBool(DrawCardAwardType.ChangQun_1, str) ? true : isBool;
-                isBool = GetBool(DrawCardAwardType.DuanQun_2, str) ? true : isBool;
+                isPossess = GetBool(DrawCardAwardType.NvZhuang_1, str) ? true : isPossess;
+                isPossess = GetBool(DrawCardAwardType.NvZhuang_2, str) ? true : isPossess;
+                isPossess = GetBool(DrawCardAwardType.NvZhuang_0, str) ? true : isPossess;
+                isPossess = GetBool(DrawCardAwardType.ChangQun_1, str) ? true : isPossess;
+                isPossess = GetBool(DrawCardAwardType.DuanQun_2, str) ? true : isPossess;
                 break;
 
             case PanelType.ChangesClothes_Boy:
-                isBool = GetBool(DrawCardAwardType.NanZhuang, str) ? true : isBool;
+                isPossess = GetBool(DrawCardAwardType.NanZhuang, str) ? true : isPossess;
                 break;
 
             default:
                 break;
         }
 
-        return isBool;
+        return isPossess;
     }
 
     private bool GetBool(DrawCardAwardType type, string str)
