@@ -203,8 +203,8 @@ public class AdLock : MonoBehaviour
         // above.
         if (GetComponent<SOLMEREN.Lib.GameObjectData>() == null)
             return;
-        string ss = (string)GetComponent<SOLMEREN.Lib.GameObjectData>().Data;
-        bool isPossess1 = Singleton<DrawCardController>.Instance.GetPossess(ss);
+        string itemKey = (string)GetComponent<SOLMEREN.Lib.GameObjectData>().Data;
+        bool isPossess1 = Singleton<DrawCardController>.Instance.GetPossess(itemKey);
         //抽奖处于拥有此配件
         if (isPossess1)
         {
