@@ -204,9 +204,8 @@ public class AdLock : MonoBehaviour
         if (GetComponent<SOLMEREN.Lib.GameObjectData>() == null)
             return;
         string itemKey = (string)GetComponent<SOLMEREN.Lib.GameObjectData>().Data;
-        bool isPossess1 = Singleton<DrawCardController>.Instance.GetPossess(itemKey);
         //抽奖处于拥有此配件
-        if (isPossess1)
+        if (Singleton<DrawCardController>.Instance.GetPossess(itemKey))
         {
             _BoxCollider.enabled = true;
             if (gameObject.GetComponent<BoxCollider>())
