@@ -226,14 +226,14 @@ public class AdLock : MonoBehaviour
         // A stored SingIn value of 1 checks SingIn_1, and 2 checks the longer SingIn_2. A missing
         // key or any other value returns false. For example, "ChangQun_7" is false at level 1 and
         // true at level 2.
-        bool Bool = false;
+        bool isPossess = false;
         if (PlayerPrefs.HasKey("SingIn") && PlayerPrefs.GetInt("SingIn") == 1)
         {
             for (int i = 0; i < SingIn_1.Count; i++)
             {
                 //传过来的配件和集合中的一样,锁住
                 if (str == SingIn_1[i])
-                    Bool = true;
+                    isPossess = true;
             }
         }
         if (PlayerPrefs.HasKey("SingIn") && PlayerPrefs.GetInt("SingIn") == 2)
@@ -242,9 +242,9 @@ public class AdLock : MonoBehaviour
             {
                 //传过来的配件和集合中的一样,锁住
                 if (str == SingIn_2[i])
-                    Bool = true;
+                    isPossess = true;
             }
         }
-        return Bool;
+        return isPossess;
     }
 }
