@@ -73,7 +73,7 @@ public class GiftBagController : Singleton<GiftBagController>
             return;
         }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGameAd);
-        int num = 0;
+        int count = 0;
         // The caller's callback runs before the count is saved, so the panel updates on every ad,
         // including the first.
         if (GameADCallback != null)
@@ -89,10 +89,10 @@ public class GiftBagController : Singleton<GiftBagController>
         }
         else
         {
-            num = PlayerPrefs.GetInt(str);
-            num++;
-            PlayerPrefs.SetInt(str, num);
-            GameAdPlayEnd(num);
+            count = PlayerPrefs.GetInt(str);
+            count++;
+            PlayerPrefs.SetInt(str, count);
+            GameAdPlayEnd(count);
         }
     }
 
@@ -100,9 +100,9 @@ public class GiftBagController : Singleton<GiftBagController>
     /// At 10 ads the count is reset to 0 and today's date is stored. This blocks play until
     /// tomorrow and starts the next day from 0.
     /// </summary>
-    private void GameAdPlayEnd(int num)
+    private void GameAdPlayEnd(int count)
     {
-        if (num < 10) { return; }
+        if (count < 10) { return; }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGameAd);
         PlayerPrefs.SetInt(str, 0);
         PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
@@ -157,7 +157,7 @@ public class GiftBagController : Singleton<GiftBagController>
             return;
         }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGrilCostumeAd);
-        int num = 0;
+        int count = 0;
         if (GrilCostumeAd != null)
         {
             GrilCostumeAd();
@@ -169,18 +169,18 @@ public class GiftBagController : Singleton<GiftBagController>
         }
         else
         {
-            num = PlayerPrefs.GetInt(str);
-            num++;
-            PlayerPrefs.SetInt(str, num);
-            GrilCostumeAdPlayEnd(num);
+            count = PlayerPrefs.GetInt(str);
+            count++;
+            PlayerPrefs.SetInt(str, count);
+            GrilCostumeAdPlayEnd(count);
         }
     }
 
-    private void GrilCostumeAdPlayEnd(int num)
+    private void GrilCostumeAdPlayEnd(int count)
     {
         // The girl costume set completes at 5 ads. Only AdLocks under the costume panel are
         // unlocked, and only if that panel exists.
-        if (num < 5) { return; }
+        if (count < 5) { return; }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGrilCostumeAd);
         PlayerPrefs.SetInt(str, 0);
         PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
@@ -216,7 +216,7 @@ public class GiftBagController : Singleton<GiftBagController>
     {
         RemoveBoyCostumeAdEvent();
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
-        int num = 0;
+        int count = 0;
         if (BoyCostumeAd != null)
         {
             BoyCostumeAd();
@@ -228,17 +228,17 @@ public class GiftBagController : Singleton<GiftBagController>
         }
         else
         {
-            num = PlayerPrefs.GetInt(str);
-            num++;
-            PlayerPrefs.SetInt(str, num);
-            BoyCostumeAdPlayEnd(num);
+            count = PlayerPrefs.GetInt(str);
+            count++;
+            PlayerPrefs.SetInt(str, count);
+            BoyCostumeAdPlayEnd(count);
         }
     }
 
-    private void BoyCostumeAdPlayEnd(int num)
+    private void BoyCostumeAdPlayEnd(int count)
     {
         // Same threshold of 5 as the girl set, and it unlocks under the same costume panel.
-        if (num < 5) { return; }
+        if (count < 5) { return; }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
         PlayerPrefs.SetInt(str, 0);
         PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
@@ -276,7 +276,7 @@ public class GiftBagController : Singleton<GiftBagController>
     {
         RemoveMakeupAdEvent();
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
-        int num = 0;
+        int count = 0;
         if (MakeupAd != null)
         {
             MakeupAd();
@@ -288,16 +288,16 @@ public class GiftBagController : Singleton<GiftBagController>
         }
         else
         {
-            num = PlayerPrefs.GetInt(str);
-            num++;
-            PlayerPrefs.SetInt(str, num);
-            MakeupAdPlayEnd(num);
+            count = PlayerPrefs.GetInt(str);
+            count++;
+            PlayerPrefs.SetInt(str, count);
+            MakeupAdPlayEnd(count);
         }
     }
-    private void MakeupAdPlayEnd(int num)
+    private void MakeupAdPlayEnd(int count)
     {
         // The makeup set completes at 3 ads, and the unlock is limited to the hairdressing panel.
-        if (num < 3) { return; }
+        if (count < 3) { return; }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
         PlayerPrefs.SetInt(str, 0);
         PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
@@ -334,7 +334,7 @@ public class GiftBagController : Singleton<GiftBagController>
     private void PlayWeddingAdEvent(object o)
     {
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
-        int num = 0;
+        int count = 0;
         // Invoked with no null check, so AddWeddingAdEvent must have set a callback before the
         // message arrives.
         weddingCallback();
@@ -347,17 +347,17 @@ public class GiftBagController : Singleton<GiftBagController>
         }
         else
         {
-            num = PlayerPrefs.GetInt(str);
-            num++;
-            PlayerPrefs.SetInt(str, num);
+            count = PlayerPrefs.GetInt(str);
+            count++;
+            PlayerPrefs.SetInt(str, count);
             RemoveWeddingAdEvent();
-            WeddingAdPlayEnd(num);
+            WeddingAdPlayEnd(count);
         }
     }
-    private void WeddingAdPlayEnd(int num)
+    private void WeddingAdPlayEnd(int count)
     {
         // With a threshold of 1, every wedding ad stamps the date, the first one too.
-        if (num < 1) { return; }
+        if (count < 1) { return; }
         string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
         PlayerPrefs.SetInt(str, 0);
         PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
