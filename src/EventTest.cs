@@ -16,8 +16,8 @@ public class GiftBagController : Singleton<GiftBagController>
     public bool GetGameAdBool(eGameLogicEventType type)
     {
         bool Sturt = false;
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), type);
-        if (!PlayerPrefs.HasKey(str + "_S"))
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), type);
+        if (!PlayerPrefs.HasKey(key + "_S"))
         {
             Sturt = true;
         }
@@ -25,7 +25,7 @@ public class GiftBagController : Singleton<GiftBagController>
         {
             // The comparison uses the device's short date format, so a change of culture or system
             // clock also changes the result.
-            Sturt = PlayerPrefs.GetString(str + "_S") != System.DateTime.Now.ToShortDateString().ToString();
+            Sturt = PlayerPrefs.GetString(key + "_S") != System.DateTime.Now.ToShortDateString().ToString();
         }
         return Sturt;
     }
@@ -72,7 +72,7 @@ public class GiftBagController : Singleton<GiftBagController>
         {
             return;
         }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGameAd);
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGameAd);
         int count = 0;
         // The caller's callback runs before the count is saved, so the panel updates on every ad,
         // including the first.
@@ -83,15 +83,15 @@ public class GiftBagController : Singleton<GiftBagController>
         }
         // The first ad only creates the key with value 1. From then on each ad adds one and checks
         // the threshold, e.g. 1→2→…→10.
-        if (!PlayerPrefs.HasKey(str))
+        if (!PlayerPrefs.HasKey(key))
         {
-            PlayerPrefs.SetInt(str, 1);
+            PlayerPrefs.SetInt(key, 1);
         }
         else
         {
-            count = PlayerPrefs.GetInt(str);
+            count = PlayerPrefs.GetInt(key);
             count++;
-            PlayerPrefs.SetInt(str, count);
+            PlayerPrefs.SetInt(key, count);
             GameAdPlayEnd(count);
         }
     }
@@ -103,9 +103,9 @@ public class GiftBagController : Singleton<GiftBagController>
     private void GameAdPlayEnd(int count)
     {
         if (count < 10) { return; }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGameAd);
-        PlayerPrefs.SetInt(str, 0);
-        PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGameAd);
+        PlayerPrefs.SetInt(key, 0);
+        PlayerPrefs.SetString(key + "_S", System.DateTime.Now.ToShortDateString().ToString());
         // Walks the whole "UI Root" hierarchy so that every AdLock in the scene is unlocked, not
         // just those on one panel.
         checkDeep(GameObject.Find("UI Root").transform);
@@ -156,22 +156,22 @@ public class GiftBagController : Singleton<GiftBagController>
         {
             return;
         }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGrilCostumeAd);
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGrilCostumeAd);
         int count = 0;
         if (GrilCostumeAd != null)
         {
             GrilCostumeAd();
             GrilCostumeAd = null;
         }
-        if (!PlayerPrefs.HasKey(str))
+        if (!PlayerPrefs.HasKey(key))
         {
-            PlayerPrefs.SetInt(str, 1);
+            PlayerPrefs.SetInt(key, 1);
         }
         else
         {
-            count = PlayerPrefs.GetInt(str);
+            count = PlayerPrefs.GetInt(key);
             count++;
-            PlayerPrefs.SetInt(str, count);
+            PlayerPrefs.SetInt(key, count);
             GrilCostumeAdPlayEnd(count);
         }
     }
@@ -181,9 +181,9 @@ public class GiftBagController : Singleton<GiftBagController>
         // The girl costume set completes at 5 ads. Only AdLocks under the costume panel are
         // unlocked, and only if that panel exists.
         if (count < 5) { return; }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGrilCostumeAd);
-        PlayerPrefs.SetInt(str, 0);
-        PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayGrilCostumeAd);
+        PlayerPrefs.SetInt(key, 0);
+        PlayerPrefs.SetString(key + "_S", System.DateTime.Now.ToShortDateString().ToString());
         if (Singleton<Game.ChangesClothes.ChangesClothesController>.Instance.mChangesClothesPanel)
         {
             checkDeep(Singleton<Game.ChangesClothes.ChangesClothesController>.Instance.mChangesClothesPanel.transform);
@@ -215,22 +215,22 @@ public class GiftBagController : Singleton<GiftBagController>
     private void PlayBoyCostumeAdEvent(object o)
     {
         RemoveBoyCostumeAdEvent();
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
         int count = 0;
         if (BoyCostumeAd != null)
         {
             BoyCostumeAd();
             BoyCostumeAd = null;
         }
-        if (!PlayerPrefs.HasKey(str))
+        if (!PlayerPrefs.HasKey(key))
         {
-            PlayerPrefs.SetInt(str, 1);
+            PlayerPrefs.SetInt(key, 1);
         }
         else
         {
-            count = PlayerPrefs.GetInt(str);
+            count = PlayerPrefs.GetInt(key);
             count++;
-            PlayerPrefs.SetInt(str, count);
+            PlayerPrefs.SetInt(key, count);
             BoyCostumeAdPlayEnd(count);
         }
     }
@@ -239,9 +239,9 @@ public class GiftBagController : Singleton<GiftBagController>
     {
         // Same threshold of 5 as the girl set, and it unlocks under the same costume panel.
         if (count < 5) { return; }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
-        PlayerPrefs.SetInt(str, 0);
-        PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayBoyCostumeAd);
+        PlayerPrefs.SetInt(key, 0);
+        PlayerPrefs.SetString(key + "_S", System.DateTime.Now.ToShortDateString().ToString());
         if (Singleton<Game.ChangesClothes.ChangesClothesController>.Instance.mChangesClothesPanel)
         {
             checkDeep(Singleton<Game.ChangesClothes.ChangesClothesController>.Instance.mChangesClothesPanel.transform);
@@ -275,22 +275,22 @@ public class GiftBagController : Singleton<GiftBagController>
     private void PlayMakeupAdEvent(object o)
     {
         RemoveMakeupAdEvent();
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
         int count = 0;
         if (MakeupAd != null)
         {
             MakeupAd();
             MakeupAd = null;
         }
-        if (!PlayerPrefs.HasKey(str))
+        if (!PlayerPrefs.HasKey(key))
         {
-            PlayerPrefs.SetInt(str, 1);
+            PlayerPrefs.SetInt(key, 1);
         }
         else
         {
-            count = PlayerPrefs.GetInt(str);
+            count = PlayerPrefs.GetInt(key);
             count++;
-            PlayerPrefs.SetInt(str, count);
+            PlayerPrefs.SetInt(key, count);
             MakeupAdPlayEnd(count);
         }
     }
@@ -298,9 +298,9 @@ public class GiftBagController : Singleton<GiftBagController>
     {
         // The makeup set completes at 3 ads, and the unlock is limited to the hairdressing panel.
         if (count < 3) { return; }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
-        PlayerPrefs.SetInt(str, 0);
-        PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayMakeupAd);
+        PlayerPrefs.SetInt(key, 0);
+        PlayerPrefs.SetString(key + "_S", System.DateTime.Now.ToShortDateString().ToString());
         if (Singleton<Game.Hairdressing.HairdressingController>.Instance.mHairdressingPanel)
         {
             checkDeep(Singleton<Game.Hairdressing.HairdressingController>.Instance.mHairdressingPanel.transform);
@@ -333,23 +333,23 @@ public class GiftBagController : Singleton<GiftBagController>
     private EventDelegate.Callback weddingCallback;
     private void PlayWeddingAdEvent(object o)
     {
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
         int count = 0;
         // Invoked with no null check, so AddWeddingAdEvent must have set a callback before the
         // message arrives.
         weddingCallback();
 
-        if (!PlayerPrefs.HasKey(str))
+        if (!PlayerPrefs.HasKey(key))
         {
-            PlayerPrefs.SetInt(str, 1);
+            PlayerPrefs.SetInt(key, 1);
             RemoveWeddingAdEvent();
             WeddingAdPlayEnd(1);
         }
         else
         {
-            count = PlayerPrefs.GetInt(str);
+            count = PlayerPrefs.GetInt(key);
             count++;
-            PlayerPrefs.SetInt(str, count);
+            PlayerPrefs.SetInt(key, count);
             RemoveWeddingAdEvent();
             WeddingAdPlayEnd(count);
         }
@@ -358,9 +358,9 @@ public class GiftBagController : Singleton<GiftBagController>
     {
         // With a threshold of 1, every wedding ad stamps the date, the first one too.
         if (count < 1) { return; }
-        string str = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
-        PlayerPrefs.SetInt(str, 0);
-        PlayerPrefs.SetString(str + "_S", System.DateTime.Now.ToShortDateString().ToString());
+        string key = System.Enum.GetName(typeof(eGameLogicEventType), eGameLogicEventType.PlayWeddingAd);
+        PlayerPrefs.SetInt(key, 0);
+        PlayerPrefs.SetString(key + "_S", System.DateTime.Now.ToShortDateString().ToString());
     }
     #endregion
 
