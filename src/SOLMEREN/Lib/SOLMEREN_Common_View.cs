@@ -433,8 +433,8 @@ namespace SOLMEREN.Lib
         /// </summary>
         public static bool ComputeCollision(float fishX, float fishY, float fhisWidth, float fishHeight, float fishRotation, float bulletX, float bulletY, float bulletRadius)
         {
-            float fishRotationCos = (float)Mathf.Cos(fishRotation);
-            float fishRotationSin = (float)Mathf.Sin(fishRotation);
+            float fishRotationCos = Mathf.Cos(fishRotation);
+            float fishRotationSin = Mathf.Sin(fishRotation);
             float fishCollisionWidth = fhisWidth;
             float fishCollisionHeight = fishHeight;
 
