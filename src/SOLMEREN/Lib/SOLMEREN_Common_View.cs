@@ -42,8 +42,7 @@ namespace SOLMEREN.Lib
             }
             else
             {
-                string res = w.text;
-                callback(res);
+                callback(w.text);
             }
         }
 
@@ -74,8 +73,7 @@ namespace SOLMEREN.Lib
             }
             else
             {
-                string res = w.text;
-                callback(res);
+                callback(w.text);
             }
         }
 
