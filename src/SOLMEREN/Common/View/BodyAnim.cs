@@ -248,15 +248,15 @@ namespace SOLMEREN.Common.View
         /// </summary>
         public Vector3 GetLocalPosition(GameObject btu)
         {
-            GameObject obj = Instantiate(btu);
-            obj.transform.position = btu.transform.position;
-            obj.transform.SetParent(UnityEngine.GameObject.Find("UI Root/DianJiParent").transform);
-            obj.transform.localEulerAngles = Vector3.zero;
-            obj.transform.localScale = Vector3.one;
-            Vector3 pos = obj.transform.localPosition;
+            GameObject copy = Instantiate(btu);
+            copy.transform.position = btu.transform.position;
+            copy.transform.SetParent(UnityEngine.GameObject.Find("UI Root/DianJiParent").transform);
+            copy.transform.localEulerAngles = Vector3.zero;
+            copy.transform.localScale = Vector3.one;
+            Vector3 pos = copy.transform.localPosition;
             // Destroy is deferred until the end of the frame, so the copy exists briefly, with its
             // components active, until then.
-            Destroy(obj);
+            Destroy(copy);
             return pos;
         }
     }
