@@ -2,7 +2,7 @@
  * Handles dragging the shampoo: Fx is shown only while dragging, and the item snaps back to its
  * local origin on release. While GetLevelSturt(18) is true, drag start cancels the pending guide
  * repeat, shifts the hint tween's start point and hides the hint. Drag end shows the hint again
- * through aaa, which reschedules itself every 4 seconds. The task id lives in
+ * through ShowGuideHint, which reschedules itself every 4 seconds. The task id lives in
  * NoviceGuidePanel.Instance.id and is shared with the shower head and brush, so any of the three
  * can cancel the loop.
  */
@@ -19,10 +19,10 @@ public class PetShampoo : UIDragDropItem
         if (NoviceGuidePanel.Instance.GetLevelSturt(18))
         {
             GlobalTaskQueue.RemoveTask(NoviceGuidePanel.Instance.id);
-            Vector3 xx = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
+            Vector3 from = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
             // The shift accumulates: each drag start reads the current from value and lowers y by
             // another 135.
-            NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(xx.x, xx.y - 135f, 0);
+            NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(from.x, from.y - 135f, 0);
             NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(false);
         }
     }
@@ -36,18 +36,18 @@ public class PetShampoo : UIDragDropItem
         base.OnDragEnd();
         Fx.SetActive(false);
         transform.localPosition = Vector3.zero;
-        aaa();
+        ShowGuideHint();
     }
-    void aaa()
+    void ShowGuideHint()
     {
         if (NoviceGuidePanel.Instance.GetLevelSturt(18))
         {
             NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(true);
-            TweenPosition[] xx = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
-            NoviceGuidePanel.Instance.PlayTween(xx);
+            TweenPosition[] tweens = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
+            NoviceGuidePanel.Instance.PlayTween(tweens);
             NoviceGuidePanel.Instance.id = GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
-                aaa();
+                ShowGuideHint();
             }), 4f, "");
         }
     }
