@@ -17,8 +17,8 @@ public class PetShowerHead : UIDragDropItem
         Fx.SetActive(true);
         if (NoviceGuidePanel.Instance.GetLevelSturt(18))
         {
-            Vector3 xx = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
-            NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(xx.x, xx.y - 135f, 0);
+            Vector3 from = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
+            NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(from.x, from.y - 135f, 0);
             NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(false);
             GlobalTaskQueue.RemoveTask(NoviceGuidePanel.Instance.id);
         }
@@ -33,21 +33,21 @@ public class PetShowerHead : UIDragDropItem
         base.OnDragEnd();
         Fx.SetActive(false);
         transform.localPosition = Vector3.zero;
-        aaa();
+        ShowGuideHint();
     }
-    void aaa()
+    void ShowGuideHint()
     {
         if (NoviceGuidePanel.Instance.GetLevelSturt(18))
         {
             NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(true);
-            TweenPosition[] xx = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
-            NoviceGuidePanel.Instance.PlayTween(xx);
+            TweenPosition[] tweens = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
+            NoviceGuidePanel.Instance.PlayTween(tweens);
             // Each call overwrites the shared id. Only one repeat is pending at a time, because a
             // repeat schedules the next only when it runs, so RemoveTask on the next drag start
             // cancels it.
             NoviceGuidePanel.Instance.id = GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
-                aaa();
+                ShowGuideHint();
             }), 4f, "");
         }
     }
