@@ -19,10 +19,10 @@ public class PetShuaZi : UIDragDropItem
         base.OnDragStart();
         if (NoviceGuidePanel.Instance.GetLevelSturt(18))
         {
-            Vector3 xx = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
+            Vector3 from = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
             // Subtracts 135 from the current from value on every drag start, so repeated drags
             // keep lowering the hint's starting point.
-            NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(xx.x, xx.y - 135f, 0);
+            NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(from.x, from.y - 135f, 0);
             NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(false);
             GlobalTaskQueue.RemoveTask(NoviceGuidePanel.Instance.id);
         }
@@ -31,20 +31,20 @@ public class PetShuaZi : UIDragDropItem
     {
         base.OnDragEnd();
         transform.localPosition = Vector3.zero;
-        aaa();
+        ShowGuideHint();
     }
-    void aaa()
+    void ShowGuideHint()
     {
         if (NoviceGuidePanel.Instance.GetLevelSturt(18))
         {
             NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(true);
-            TweenPosition[] xx = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
-            NoviceGuidePanel.Instance.PlayTween(xx);
-            // The loop ends by itself once GetLevelSturt(18) returns false, because aaa then
-            // schedules nothing.
+            TweenPosition[] tweens = NoviceGuidePanel.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
+            NoviceGuidePanel.Instance.PlayTween(tweens);
+            // The loop ends by itself once GetLevelSturt(18) returns false, because ShowGuideHint
+            // then schedules nothing.
             NoviceGuidePanel.Instance.id = GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
-                aaa();
+                ShowGuideHint();
             }), 4f, "");
         }
     }
