@@ -15,8 +15,7 @@ public class PetHairDryer : UIDragDropItem
         {
             // Moves the hint's start 135 units down and hides the hint with its queued task; this
             // edits the shared tween, so each drag during step 18 shifts it again.
-            var list = SingletonMonoBehaviour<NoviceGuidePanel>.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>();
-            Vector3 from = list[0].from;
+            Vector3 from = SingletonMonoBehaviour<NoviceGuidePanel>.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from;
             SingletonMonoBehaviour<NoviceGuidePanel>.Instance.NoviceGuideList[18].transform.GetChild(1).GetComponents<TweenPosition>()[0].from = new Vector3(from.x, from.y - 135f, 0);
             SingletonMonoBehaviour<NoviceGuidePanel>.Instance.NoviceGuideList[18].transform.GetChild(1).gameObject.SetActive(false);
             GlobalTaskQueue.RemoveTask(SingletonMonoBehaviour<NoviceGuidePanel>.Instance.id);
