@@ -90,7 +90,7 @@ public class PetPanel : MonoBehaviour
             SingletonMonoBehaviour<NoviceGuidePanel>.Instance.OnClickGoToNextButton(null);
         }
 
-        string feedName = System.Enum.GetName(typeof(PetItemType), index);
+        string gridName = System.Enum.GetName(typeof(PetItemType), index);
 
         for (int i = 0; i < mGridParent.childCount; i++)
         {
@@ -101,7 +101,7 @@ public class PetPanel : MonoBehaviour
 
         // A grid child named after the PetItemType must exist for every tab, or Find returns null
         // and this throws.
-        mGridParent.Find(feedName).gameObject.SetActive(true);
+        mGridParent.Find(gridName).gameObject.SetActive(true);
 
         // Bubbles stay only on tab 1, where cleaning uses them.
         if (index != 1)
