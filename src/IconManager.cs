@@ -232,8 +232,8 @@ public class IconManager : MonoBehaviour {
     {
         if (m_iconIndexUnused.Count > 0)
         {
-            int index0 = UnityEngine.Random.Range(0, m_iconIndexUnused.Count);
-            int iconIndex = m_iconIndexUnused[index0];
+            int position = UnityEngine.Random.Range(0, m_iconIndexUnused.Count);
+            int iconIndex = m_iconIndexUnused[position];
             m_iconIndexUnused.Remove(iconIndex);
             m_iconIndexUnused.Add(clickID);
             SetSprite(btnIndex, iconIndex);
