@@ -25,23 +25,23 @@ public class ScreenshotsController : SingletonMonoBehaviour<ScreenshotsControlle
         yield return new WaitForEndOfFrame();
         int width = 640;    //保存图片的宽度
         int Height = 1056;  //保存图片的高度
-        Texture2D tex1 = new Texture2D(width, Height, TextureFormat.RGB24, false);
+        Texture2D capture = new Texture2D(width, Height, TextureFormat.RGB24, false);
         // Captures a fixed 640x1056 region starting 80 pixels up from the bottom of the screen,
         // whatever the screen size.
-        tex1.ReadPixels(new Rect(0, 80, width, Height), 0, 0);
-        tex1.Apply();
+        capture.ReadPixels(new Rect(0, 80, width, Height), 0, 0);
+        capture.Apply();
         // Encoded before Compress, so the saved PNG holds the uncompressed pixels.
-        byte[] bytes = tex1.EncodeToPNG();
+        byte[] bytes = capture.EncodeToPNG();
 
 
 
-        tex1.Compress(false);
+        capture.Compress(false);
         File.WriteAllBytes(Application.persistentDataPath + "/screencapture.png", bytes);
 
         path = Application.persistentDataPath + "/screencapture.png";
-        texture.mainTexture = tex1;
+        texture.mainTexture = capture;
         Destroy(mCapture);
-        mCapture = tex1;
+        mCapture = capture;
 
         mCallback();
     }
