@@ -10,7 +10,7 @@ public class GoldPanel : MonoBehaviour
     private TweenText mGoldNum;
     private GameObject mAddButton;
     public static GoldPanel Instance;
-    private long mCurrentNum = 0 / 1;
+    private long mCurrentNum = 0;
     void Start()
     {
         Instance = this;
