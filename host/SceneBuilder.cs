@@ -77,7 +77,7 @@ public static partial class LaunchScene
                 var draw = Script<DrawCardPanel>(go);
                 for (int i = 0; i < draw.rewardList.Count; i++)
                 {
-                    float angle = i * 2 * Mathf.PI / 9;
+                    float angle = i * 2 * Mathf.PI / draw.rewardList.Count;
                     draw.rewardList[i].transform.localPosition = new Vector3(200f * Mathf.Sin(angle), 200f * Mathf.Cos(angle), 0);
                 }
                 break;
@@ -367,7 +367,7 @@ public static partial class LaunchScene
                     }
                     break;
                 case "NoviceGuidePanel":
-                    var steps = Enumerable.Range(0, 30).Where(i => Find("NoviceGuidePanel/NoviceGuideList" + i).activeSelf);
+                    var steps = Enumerable.Range(0, ListLengths["NoviceGuideList"]).Where(i => Find("NoviceGuidePanel/NoviceGuideList" + i).activeSelf);
                     list.Add("NoviceGuidePanel(step " + string.Join(",", steps) + ")");
                     break;
                 case "MainPanel":
