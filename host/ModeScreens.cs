@@ -114,9 +114,9 @@ public static partial class LaunchScene
         p.mMakeup = At(Make("Makeup", r), 0, -0.75f);
         p.mToolParent_M = Carousel("Tools_M", p.mMakeup.transform, MakeupTools, i => ((ToolType_M)i).ToString());
         p.mDianParent_M = Dots("Dots_M", p.mMakeup.transform);
-        Button("Button", p.mToolParent_M.GetChild(0));
-        p.mToolParent_M.GetChild(6).GetComponentInChildren<Lipstick>(true).Type = MaskTextureType.LipstickMaskTexture_0;
-        p.mToolParent_M.GetChild(7).GetComponentInChildren<Lipstick>(true).Type = MaskTextureType.LipstickMaskTexture_1;
+        Button("Button", p.mToolParent_M.GetChild((int)ToolType_M.MeiTong));
+        p.mToolParent_M.GetChild((int)ToolType_M.lipstick_1).GetComponentInChildren<Lipstick>(true).Type = MaskTextureType.LipstickMaskTexture_0;
+        p.mToolParent_M.GetChild((int)ToolType_M.lipstick_2).GetComponentInChildren<Lipstick>(true).Type = MaskTextureType.LipstickMaskTexture_1;
         p.mYiChu = Make("YiChu", p.mMakeup.transform, typeof(TweenPosition));
         Make("ScrollView", p.mYiChu.transform, typeof(UIPanel), typeof(UIScrollView));
         foreach (var (kind, script) in MakeupLists)
