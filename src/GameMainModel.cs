@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class GameMainModel : Singleton<GameMainModel>
 {
-    private long _PlayerGoldNum = 0 / 1;
+    private long _PlayerGoldNum = 0;
     public long PlayerGold
     {
         get
