@@ -495,37 +495,37 @@ namespace Game.ChangesClothes
         /// <summary>
         /// 物品创建
         /// </summary>
-        /// <param name="num"></param>
-        private void SetListItemNum(List<GameObject> list,int num,GameObject item)
+        /// <param name="count"></param>
+        private void SetListItemNum(List<GameObject> items,int count,GameObject item)
         {
-            // Makes the list hold num objects, cloning item under the grid in its parent.
-            if (list.Count == num)
+            // Makes the list hold count objects, cloning item under the grid in its parent.
+            if (items.Count == count)
             {
                 return;
             }
-            if ( list.Count > num )
+            if ( items.Count > count )
             {
                 // Removes while indexing forward, so it skips entries and does not always reach
-                // num.
-                for( int i = list.Count - num - 1 ; i < list.Count; i++ )
+                // count.
+                for( int i = items.Count - count - 1 ; i < items.Count; i++ )
                 {
-                    Destroy(list[i]);
-                    list.RemoveAt(i);
+                    Destroy(items[i]);
+                    items.RemoveAt(i);
                 }            
                 return;
             }
-            if ( list.Count < num )
+            if ( items.Count < count )
             {
-                // The upper bound is list.Count + num, so num more are added, giving Count + num
-                // in total; e.g. 2 existing and num 5 gives 7.
-                for ( int k = list.Count, j = list.Count + num; k < j; k++)
+                // The upper bound is items.Count + count, so count more are added, giving Count + count
+                // in total; e.g. 2 existing and count 5 gives 7.
+                for ( int k = items.Count, j = items.Count + count; k < j; k++)
                 {
                     GameObject clone = GameObject.Instantiate(item);
                     clone.transform.SetParent(item.transform.parent.GetComponentInChildren<UIGrid>().transform);
                     clone.transform.localPosition = Vector3.zero;
                     clone.transform.localScale = Vector3.one;
                     clone.SetActive(true);
-                    list.Add(clone);
+                    items.Add(clone);
                 }                
             }           
         }
